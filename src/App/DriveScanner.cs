@@ -1,0 +1,258 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+
+namespace App
+{
+	/// <summary>
+	/// Scans the logical drives for the target device and moves data to and from it through ScsiIo,
+	/// keeping shared progress and handles in ScsiState.
+	/// </summary>
+	internal sealed class DriveScanner
+	{
+		[DllImport("kernel32.dll", EntryPoint = "GetLogicalDriveStrings")]
+		public static extern int GetLogicalDriveStrings(uint bufferLength, byte[] buffer);
+		public TalraLor._scsi_io_ ScsiIo = new TalraLor._scsi_io_();
+		[MarshalAs(UnmanagedType.ByValArray, SizeConst = 4096)]
+		public byte[] DataBuffer = ByteArrayFactory.Create(CommandLine.GetInt(3660));
+		private byte[] chunkBuffer0 = ByteArrayFactory.Create(CommandLine.GetInt(3664));
+		private byte[] chunkBuffer1 = ByteArrayFactory.Create(CommandLine.GetInt(3668));
+		private byte[] chunkBuffer2 = ByteArrayFactory.Create(CommandLine.GetInt(3672));
+		private byte[] chunkBuffer3 = ByteArrayFactory.Create(CommandLine.GetInt(3676));
+		private byte[] chunkBuffer4 = ByteArrayFactory.Create(CommandLine.GetInt(3680));
+		private byte[] chunkBuffer5 = ByteArrayFactory.Create(CommandLine.GetInt(3684));
+		private byte[] chunkBuffer6 = ByteArrayFactory.Create(CommandLine.GetInt(3688));
+		private byte[] chunkBuffer7 = ByteArrayFactory.Create(CommandLine.GetInt(3692));
+		private byte[] chunkBuffer8 = ByteArrayFactory.Create(CommandLine.GetInt(3696));
+		/// <summary>
+		/// Splits the drive-string buffer into names and counts entries up to the first empty one;
+		/// the result also replaces ScsiState.DriveCount, which ScanForDrive uses as its loop
+		/// bound.
+		/// </summary>
+		public int GetDriveNameCount()
+		{
+			byte[] array = ByteArrayFactory.Create(CommandLine.GetInt(3340));
+			int length = GetLogicalDriveStrings((uint)CommandLine.GetInt(3344), array);
+			string text = Holder105.Call(Holder071.Invoke(), array);
+			string value = text;
+			char[] separator = CharArrayFactory.Create(CommandLine.GetInt(3348));
+			ScsiState.DriveNames = Holder060.Call(value, separator);
+			ScsiState.DriveCount = (uint)CommandLine.GetInt(3352);
+			int num = CommandLine.GetInt(3356);
+			while (num < CommandLine.GetInt(3368))
+			{
+				// An empty name ends the list, so names after a gap are never counted.
+				if (Holder068.Invoke(ScsiState.DriveNames[num], ""))
+				{
+					break;
+				}
+				ScsiState.DriveCount += (uint)CommandLine.GetInt(3360);
+				num += CommandLine.GetInt(3364);
+			}
+			return (int)ScsiState.DriveCount;
+		}
+		public int ResetScsiDevice()
+		{
+			ScsiState.WaitTimeout = (uint)CommandLine.GetInt(3372);
+			Holder035.Call(this.ScsiIo);
+			return CommandLine.GetInt(3376);
+		}
+		/// <summary>
+		/// Repeats a full drive scan until a drive passes both checks or WaitTimeout reaches zero;
+		/// if nothing changes WaitTimeout inside the loop, an absent device keeps it scanning.
+		/// </summary>
+		public int ScanForDrive()
+		{
+			int openResult = Holder123.Call(this.ScsiIo);
+			ScsiState.WaitTimeout = (uint)CommandLine.GetInt(3380);
+			do
+			{
+				int driveNameCount = this.GetDriveNameCount();
+				uint num = (uint)CommandLine.GetInt(3384);
+				while (num < ScsiState.DriveCount)
+				{
+					if (SingletonHolder87.Call(this.ScsiIo, num) < CommandLine.GetInt(3388))
+					{
+						if (SingletonHolder25.Call(this.ScsiIo, num) != 0)
+						{
+							// The matching index is stored globally before the device is selected,
+							// so later transfers address this drive.
+							ScsiState.DeviceIndex = num;
+							Holder001.Call(this.ScsiIo, ScsiState.DeviceIndex);
+							// Polls the device handle, pausing between attempts, until the
+							// condition clears; there is no attempt limit here.
+							while (Holder033.Invoke(ScsiState.DeviceHandle, Holder011.Invoke(CommandLine.GetInt(3396))))
+							{
+								DateTime dateTime = ComputeDeadline(CommandLine.GetInt(3392));
+								int retryResult = Holder026.Call(this.ScsiIo);
+							}
+							return CommandLine.GetInt(3400);
+						}
+					}
+					num += (uint)CommandLine.GetInt(3404);
+				}
+			}
+			while (ScsiState.WaitTimeout != 0u);
+			return CommandLine.GetInt(3408);
+		}
+		/// <summary>
+		/// The buffer is filled with fillValue first, so bytes the read does not overwrite keep
+		/// that value. The same DataBuffer is returned on every call, so callers that keep it see
+		/// later reads.
+		/// </summary>
+		public byte[] ReadScsiData(byte fillValue, uint target, uint address, uint length)
+		{
+			SingletonHolder104.Invoke(this.DataBuffer, fillValue, (int)ByteArrayLength.GetLength(this.DataBuffer));
+			// TransferState is set before and after the call so other code can tell a transfer is
+			// in progress.
+			ScsiState.TransferState = (uint)CommandLine.GetInt(3412);
+			int readResult = ProtectedSingletonHolderD.Call(this.ScsiIo, this.DataBuffer, target, address, length);
+			ScsiState.TransferState = (uint)CommandLine.GetInt(3416);
+			return this.DataBuffer;
+		}
+		/// <summary>
+		/// Busy-waits, calling Holder016 each pass, until the clock passes now plus the given
+		/// delay, and returns the time at exit.
+		/// </summary>
+		public static DateTime ComputeDeadline(int delay)
+		{
+			DateTime dateTime = SingletonHolder18.Invoke();
+			TimeSpan ts = default(TimeSpan);
+			Holder121.Invoke(ref ts, CommandLine.GetInt(3420), CommandLine.GetInt(3424), CommandLine.GetInt(3428), CommandLine.GetInt(3432), delay);
+			DateTime dateTime2 = SingletonHolder30.Invoke(ref dateTime, ts);
+			while (Holder003.Invoke(dateTime2, dateTime))
+			{
+				Holder016.Invoke();
+				dateTime = SingletonHolder18.Invoke();
+			}
+			return SingletonHolder18.Invoke();
+		}
+		public int SendScsiCommand(byte[] data, uint target, uint address, uint length)
+		{
+			ScsiState.TransferState = (uint)CommandLine.GetInt(3436);
+			int result = SingletonHolder52.Call(this.ScsiIo, data, target, address, length);
+			ScsiState.TransferState = (uint)CommandLine.GetInt(3440);
+			return result;
+		}
+		/// <summary>
+		/// Copies source in chunkSize slices into a buffer picked by chunkSize and writes each
+		/// slice at baseAddress plus its offset. totalLength should be a multiple of chunkSize,
+		/// since the last slice reads a whole chunk from source. Only the result initialised at the
+		/// start is returned; write results are ignored.
+		/// </summary>
+		public int DeinterleaveBuffers(byte[] source, uint target, uint baseAddress, uint chunkSize, uint totalLength)
+		{
+			uint num = (uint)CommandLine.GetInt(3444);
+			int result = CommandLine.GetInt(3448);
+			ScsiState.TransferState = (uint)CommandLine.GetInt(3452);
+			uint num2 = (uint)CommandLine.GetInt(3456);
+			while (num2 < totalLength)
+			{
+				uint num3 = num2;
+				while (num3 < num2 + chunkSize)
+				{
+					if ((int)chunkSize == CommandLine.GetInt(3460))
+					{
+						byte[] array = this.chunkBuffer0;
+						uint index = num;
+						num = index + (uint)CommandLine.GetInt(3464);
+						array[index] = source[num3];
+					}
+					else if ((int)chunkSize == CommandLine.GetInt(3468))
+					{
+						byte[] array2 = this.chunkBuffer1;
+						uint index2 = num;
+						num = index2 + (uint)CommandLine.GetInt(3472);
+						array2[index2] = source[num3];
+					}
+					else if ((int)chunkSize == CommandLine.GetInt(3476))
+					{
+						byte[] array3 = this.chunkBuffer2;
+						uint index3 = num;
+						num = index3 + (uint)CommandLine.GetInt(3480);
+						array3[index3] = source[num3];
+					}
+					else
+					{
+						byte[] array4 = this.chunkBuffer3;
+						uint index4 = num;
+						num = index4 + (uint)CommandLine.GetInt(3484);
+						array4[index4] = source[num3];
+					}
+					num3 += (uint)CommandLine.GetInt(3488);
+				}
+				// The fill index restarts for every chunk so each write sends the buffer from its
+				// start.
+				num = (uint)CommandLine.GetInt(3492);
+				if ((int)chunkSize == CommandLine.GetInt(3496))
+				{
+					int writeResult1 = SingletonHolder52.Call(this.ScsiIo,
+						this.chunkBuffer0, target, num2 + baseAddress, chunkSize);
+				}
+				else if ((int)chunkSize == CommandLine.GetInt(3500))
+				{
+					int writeResult2 = SingletonHolder52.Call(this.ScsiIo,
+						this.chunkBuffer1, target, num2 + baseAddress, chunkSize);
+				}
+				else if ((int)chunkSize == CommandLine.GetInt(3504))
+				{
+					int writeResult4 = SingletonHolder52.Call(this.ScsiIo,
+						this.chunkBuffer2, target, num2 + baseAddress, chunkSize);
+				}
+				else
+				{
+					int writeResult = SingletonHolder52.Call(this.ScsiIo,
+						this.chunkBuffer3, target, num2 + baseAddress, chunkSize);
+				}
+				num2 += chunkSize;
+			}
+			ScsiState.TransferState = (uint)CommandLine.GetInt(3508);
+			return result;
+		}
+		/// <summary>
+		/// Same chunked copy through chunkBuffer3 only, updating the bar and label before each
+		/// chunk. Each chunk is written twice, once at a shifted address and once at its own, with
+		/// a wait after each write.
+		/// </summary>
+		public int CopyWithProgress(byte[] source, uint target, uint baseAddress, uint chunkSize, uint totalLength, System.Windows.Forms.ProgressBar progressBar, System.Windows.Forms.Label statusLabel)
+		{
+			uint num = (uint)CommandLine.GetInt(3512);
+			int result = CommandLine.GetInt(3516);
+			ScsiState.TransferState = (uint)CommandLine.GetInt(3520);
+			Holder104.Call(progressBar, CommandLine.GetInt(3524));
+			uint num2 = (uint)CommandLine.GetInt(3528);
+			while (num2 < totalLength)
+			{
+				// Progress is scaled from the current offset over totalLength; num2 is cast to
+				// int, so very large offsets can overflow before division.
+				Holder104.Call(progressBar, (int)((uint)((int)num2 * CommandLine.GetInt(3532)) / totalLength));
+				System.Windows.Forms.Label label = statusLabel;
+				int progressValue = Holder008.Call(progressBar);
+				Holder047.Call(label, SingletonHolder74.Invoke(SingletonHolder72.Invoke(ref progressValue), StringTable.Get(1631)));
+				uint num3 = num2;
+				while (num3 < num2 + chunkSize)
+				{
+					byte[] array = this.chunkBuffer3;
+					uint index = num;
+					num = index + (uint)CommandLine.GetInt(3536);
+					array[index] = source[num3];
+					num3 += (uint)CommandLine.GetInt(3540);
+				}
+				num = (uint)CommandLine.GetInt(3544);
+				int firstWriteResult = SingletonHolder52.Call(this.ScsiIo,
+					this.chunkBuffer3, target, num2 + baseAddress + (uint)CommandLine.GetInt(3548), chunkSize);
+				DateTime dateTime = ComputeDeadline(CommandLine.GetInt(3552));
+				int secondWriteResult = SingletonHolder52.Call(this.ScsiIo,
+					this.chunkBuffer3, target, num2 + baseAddress, chunkSize);
+				DateTime dateTime2 = ComputeDeadline(CommandLine.GetInt(3556));
+				num2 += chunkSize;
+			}
+			ScsiState.TransferState = (uint)CommandLine.GetInt(3560);
+			return result;
+		}
+		public uint GetLastStatus()
+		{
+			return ScsiState.LastStatus;
+		}
+	}
+}

@@ -1,0 +1,278 @@
+namespace App {
+    using System;
+
+    internal sealed class SaveFileReader {
+
+        public static int SharedCounter;
+
+        public string Body;
+
+        public string Title;
+
+        public string Source;
+
+        public string Tag;
+
+        public string Label;
+
+        public string Version;
+
+        public bool IsCompressed;
+
+        public string Mode;
+
+        public int Revision;
+
+        public bool IsSigned;
+
+        public bool IsEncrypted;
+
+        public bool IsCompact;
+
+        public bool IsLocked;
+
+        public bool IsHidden;
+
+        public uint Flags;
+
+        public uint Offset;
+
+        public int Size;
+
+        public uint Checksum;
+
+        public uint HeaderSize;
+
+        public uint DataLength;
+
+        public uint Timestamp;
+
+        public int Alignment;
+
+        public uint Reserved;
+
+        public uint Marker;
+
+        public uint Stride;
+
+        public int Depth;
+
+        public int Index;
+
+        public uint Capacity;
+
+        public int Start;
+
+        public int Position;
+
+        public uint Seed;
+
+        public uint Hash;
+
+        public int Level;
+
+        public int Priority;
+
+        public byte[] Payload;
+
+        public byte[] Nonce;
+
+        public byte[] Key;
+
+        public byte[] Salt;
+
+        public byte[] Digest;
+
+        public uint ReadOffset;
+
+        public uint WriteOffset;
+
+        public byte[] Buffer;
+
+        public byte[] Footer;
+
+        public string Locale;
+
+        public byte[] ValueBytes;
+
+        public uint[,] Table;
+
+        public bool HasHeader;
+
+        public bool HasFooter;
+
+        public bool IsReadOnly;
+
+        public string Comment;
+
+        public string Author;
+
+        public uint Generation;
+
+        public void Configure(bool hasHeader, bool hasFooter, bool isReadOnly, string comment)
+        {
+            this.HasHeader = hasHeader;
+            this.HasFooter = hasFooter;
+            this.IsReadOnly = isReadOnly;
+            this.Comment = comment;
+        }
+
+        /// <summary>
+        /// Reports whether ReadValue found an entry by comparing its result with the same fallback
+        /// string that ReadValue returns when no entry is found. This call runs the whole sector
+        /// scan again and overwrites the parsed fields.
+        /// </summary>
+        public bool HasEntry(DriveScanner scanner, uint source)
+        {
+            if (Holder068.Invoke(this.ReadValue(scanner, source), StringDecoder.Get(1776)))
+            {
+                return CommandLine.GetValue(4916) != 0;
+            }
+
+            return CommandLine.GetValue(4920) != 0;
+        }
+
+        public string ReadValue(DriveScanner scanner, uint source)
+        {
+            byte[] data = ByteArrayFactory.Create(CommandLine.GetValue(4924));
+            int count = Holder142.Call(this.Table) / CommandLine.GetValue(4928);
+            string text = string.Empty;
+            // Walks the rows of Table, and the first row whose sectors decode to a valid line
+            // wins. Later rows are never read once a match is found.
+            for (int i = CommandLine.GetValue(4932); i < count; i += CommandLine.GetValue(5020))
+            {
+                // The source value only selects which set of command arguments is sent to the
+                // drive. Every branch reads the sector address from the same Table row.
+                if (source == CommandLine.GetValue(4936))
+                {
+                    data = scanner.ReadScsiData((byte)CommandLine.GetValue(4940), (uint)CommandLine.GetValue(4944), Holder021.Invoke(this.Table, i, CommandLine.GetValue(4948)), (uint)CommandLine.GetValue(4952));
+                }
+                else if (source == CommandLine.GetValue(4956))
+                {
+                    data = scanner.ReadScsiData((byte)CommandLine.GetValue(4960), (uint)CommandLine.GetValue(4964), Holder021.Invoke(this.Table, i, CommandLine.GetValue(4968)), (uint)CommandLine.GetValue(4972));
+                }
+                else
+                {
+                    data = scanner.ReadScsiData((byte)CommandLine.GetValue(4976), (uint)CommandLine.GetValue(4980), Holder021.Invoke(this.Table, i, CommandLine.GetValue(4984)), (uint)CommandLine.GetValue(4988));
+                }
+
+                // Each read replaces data and text, so a row that fails IsValidLine leaves nothing
+                // behind for the next row.
+                text = Holder105.Call(Holder071.Invoke(), data);
+                if (this.IsValidLine(text))
+                {
+                    this.ValueBytes = SingletonHolder23.Call(SingletonHolder14.Invoke(), SingletonHolder106.Call(text, CommandLine.GetValue(4992)));
+                    string value = SingletonHolder106.Call(text, CommandLine.GetValue(4996));
+                    // The header parts must be parsed before ParseSegments runs, because
+                    // ParseSegments reads Mode to build Title.
+                    string[] parts = Holder048.Call(SingletonHolder41.Call(text, CommandLine.GetValue(5000), CommandLine.GetValue(5004)), null, (System.StringSplitOptions)CommandLine.GetValue(5008));
+                    this.ParseHeader(parts);
+                    this.ParseSegments(value);
+                    // The offsets are recorded only on a match and taken from the matching Table
+                    // row. On a miss they keep whatever values they had from before.
+                    this.ReadOffset = Holder021.Invoke(this.Table, i, CommandLine.GetValue(5012));
+                    this.WriteOffset = Holder021.Invoke(this.Table, i, CommandLine.GetValue(5016));
+                    return value;
+                }
+            }
+
+            // The same string is returned when no row matches, so HasEntry can tell a hit from a
+            // miss. A real entry equal to this string would count as a miss.
+            return StringDecoder.Get(1776);
+        }
+
+        /// <summary>
+        /// A line is valid only if both marker checks pass. Both use the same call, and the second
+        /// check runs only when the first succeeds.
+        /// </summary>
+        public bool IsValidLine(string line)
+        {
+            if (SingletonHolder107.Call(line, StringDecoder.Get(1803)))
+            {
+                if (SingletonHolder107.Call(line, StringDecoder.Get(1810)))
+                {
+                    return CommandLine.GetValue(5024) != 0;
+                }
+            }
+
+            return CommandLine.GetValue(5028) != 0;
+        }
+
+        public void ParseHeader(string[] parts)
+        {
+            // valid starts false and becomes true only when there are enough parts and the tested
+            // part converts to the expected value. Otherwise Mode gets the fallback string.
+            bool valid = (byte)CommandLine.GetValue(5032) != 0;
+
+            // The length is checked before any part is indexed, so a short array falls back
+            // instead of throwing.
+            if (StringArrayLength.GetLength(parts) >= CommandLine.GetValue(5036))
+            {
+                if (Holder096.Call(parts[CommandLine.GetValue(5040)]) == CommandLine.GetValue(5044))
+                {
+                    valid = (byte)CommandLine.GetValue(5048) != 0;
+                }
+            }
+
+            if (valid)
+            {
+                this.Mode = Holder089.Call(parts[CommandLine.GetValue(5052)], CommandLine.GetValue(5056), CommandLine.GetValue(5060));
+            }
+            else
+            {
+                this.Mode = StringDecoder.Get(1817);
+            }
+        }
+
+        public void ParseSegments(string text)
+        {
+            // A value equal to this string gets fixed Title and Body strings, and the split below
+            // is skipped.
+            if (Holder068.Invoke(text, StringDecoder.Get(1820)))
+            {
+                this.Title = StringDecoder.Get(1847);
+                this.Body = StringDecoder.Get(1862);
+            }
+            else
+            {
+                string[] segments = Holder048.Call(text, null, (System.StringSplitOptions)CommandLine.GetValue(5064));
+                this.Body = Holder116.Text;
+
+                // With more segments than the threshold, the segments are joined from the start
+                // index onward, with a separator between them but none after the last. Otherwise a
+                // single segment is taken.
+                if (StringArrayLength.GetLength(segments) > CommandLine.GetValue(5068))
+                {
+                    int index = CommandLine.GetValue(5072);
+                    while (index < StringArrayLength.GetLength(segments))
+                    {
+                        this.Body = SingletonHolder74.Invoke(this.Body, segments[index]);
+                        if ((index + CommandLine.GetValue(5076)) != StringArrayLength.GetLength(segments))
+                        {
+                            this.Body = SingletonHolder74.Invoke(this.Body, StringDecoder.Get(1883));
+                        }
+
+                        index += CommandLine.GetValue(5080);
+                    }
+                }
+                else
+                {
+                    this.Body = segments[CommandLine.GetValue(5084)];
+                }
+
+                this.Body = ProtectedSingletonHolderE.Call(this.Body, StringDecoder.Get(1803), string.Empty);
+
+                // When Mode holds the fallback set by ParseHeader, the title is the cleaned body
+                // alone. Otherwise Mode is appended to it.
+                if (Holder068.Invoke(this.Mode, StringDecoder.Get(1817)))
+                {
+                    this.Title = ProtectedSingletonHolderE.Call(ProtectedSingletonHolderE.Call(this.Body, StringDecoder.Get(1883), StringDecoder.Get(1886)), StringDecoder.Get(1803), string.Empty);
+                }
+                else
+                {
+                    this.Title = SingletonHolder74.Invoke(ProtectedSingletonHolderE.Call(ProtectedSingletonHolderE.Call(this.Body, StringDecoder.Get(1883), StringDecoder.Get(1886)), StringDecoder.Get(1803), string.Empty), this.Mode);
+                }
+            }
+        }
+    }
+}

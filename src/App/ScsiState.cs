@@ -1,0 +1,42 @@
+using System;
+
+namespace App
+{
+	/// <summary>
+	/// Process-wide state shared by all scanner instances; callers must not assume per-device
+	/// isolation.
+	/// </summary>
+	internal static class ScsiState
+	{
+		public static uint ReadTimeout;
+		public static uint WriteTimeout;
+		public static uint SectorSize;
+		public static uint BlockCount;
+		public static uint StartOffset;
+		public static uint EndOffset;
+		public static uint Retries;
+		public static uint BytesWritten;
+		public static string StatusMessage;
+		public static string DevicePath;
+		public static uint LastStatus;
+		public static string[] DriveNames;
+		public static uint DriveCount;
+		public static uint DeviceIndex;
+		public static int ErrorCode;
+		public static IntPtr DeviceHandle;
+		public static uint RetryDelay;
+		public static uint WaitTimeout;
+		public static uint TransferState;
+		/// <summary>
+		/// Both tables are allocated at start-up with sizes from CommandLine and are filled
+		/// elsewhere before use.
+		/// </summary>
+		public static uint[] CrcTable = UIntArrayFactory.Create(CommandLine.GetInt(3700));
+		public static uint[] ReverseCrcTable = UIntArrayFactory.Create(CommandLine.GetInt(3704));
+		/// <summary>
+		/// Shared lock object for code that touches these fields across threads.
+		/// </summary>
+		public static object SyncRoot = Holder086.Invoke();
+		public static byte[] ScratchBuffer = ByteArrayFactory.Create(CommandLine.GetInt(3708));
+	}
+}

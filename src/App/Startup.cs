@@ -1,0 +1,25 @@
+using System;
+using System.Windows.Forms;
+using System.IO.Ports;
+using System.Net.Mail;
+using System.Security.Cryptography;
+
+namespace App
+{
+    static class Startup
+    {
+        /// <summary>
+        /// Windows Forms needs the single-threaded apartment on the UI thread for COM-based
+        /// controls and dialogs.
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            Initializer.Initialize();
+            SingletonHolder69.Invoke();
+            // Passes true when the first command-line value is nonzero.
+            Holder009.Invoke(CommandLine.GetValue(0) != 0);
+            Holder037.Invoke(Holder076.Invoke());
+        }
+    }
+}

@@ -1,0 +1,497 @@
+using System;
+using System.IO;
+using System.Runtime.InteropServices;
+
+namespace TalraLor
+{
+	public partial class _scsi_io_
+	{
+		private static class IoConstants
+		{
+			public static uint ConstantOne;
+
+			public static uint ConstantTwo;
+
+			public static uint ConstantThree;
+
+			public static uint ConstantFour;
+
+			public static byte FlagByteOne;
+
+			public static byte FlagByteTwo;
+
+			public static byte FlagByteThree;
+
+			public static uint ValueOne;
+
+			public static uint ValueTwo;
+
+			public static uint ValueThree;
+
+			public static uint ValueFour;
+
+			public static uint ValueFive;
+
+			public static uint ValueSix;
+
+			public static uint ValueSeven;
+
+			public static uint ValueEight;
+
+			public static uint ValueNine;
+
+			public static uint ValueTen;
+
+			public static uint ValueEleven;
+
+			public static uint ValueTwelve;
+
+			public static uint ValueThirteen;
+
+			public static uint ValueFourteen;
+
+			public static uint ValueFifteen;
+
+			public static uint ValueSixteen;
+
+			public static uint ValueSeventeen;
+
+			public static uint ValueEighteen;
+
+			public static bool IsHandleValid(IntPtr handle, uint value)
+			{
+				return App.IntConstants.Get(4388) != 0;
+			}
+		}
+
+		/// <summary>
+		/// SetLastError lets a caller read the Win32 error after a failed call. The bytes-returned
+		/// pointer must stay valid for the whole call, and passing no overlapped structure makes
+		/// the call synchronous.
+		/// </summary>
+		[DllImport("kernel32.dll", CharSet = CharSet.Auto, SetLastError = true)]
+		public unsafe static extern bool DeviceIoControl(IntPtr hDevice, uint dwIoControlCode, IntPtr lpInBuffer, uint nInBufferSize, IntPtr lpOutBuffer, uint nOutBufferSize, UIntPtr lpByStatus, IntPtr lpOverlapped);
+
+		/// <summary>
+		/// The handle returned here belongs to the caller. This class closes only the handle it has
+		/// stored in ScsiState.DeviceHandle, and it does so in Disconnect.
+		/// </summary>
+		[DllImport("kernel32.dll", EntryPoint = "CreateFile")]
+		private unsafe static extern IntPtr CreateFile(string fileName, uint desiredAccess, uint shareMode, uint securityAttributes, uint creationDisposition, uint flagsAndAttributes, int templateFile);
+
+		[DllImport("kernel32", SetLastError = true)]
+		public unsafe static extern bool CloseHandle(IntPtr handle);
+
+		private static uint reserved1;
+
+		private static uint reserved2;
+
+		private static uint reserved3;
+
+		private static uint reserved4;
+
+		private static uint reserved5;
+
+		private static uint reserved6;
+
+		public static int INVALID_HANDLE_VALUE;
+
+		private DriveInfo[] drives;
+
+		/// <summary>
+		/// Every read and write on this instance reuses this one object. SetBufferCDB overwrites
+		/// its Lun and Cdb, so calls on one instance must not overlap.
+		/// </summary>
+		_scsi_io_._SCSI_PASS_THROUGH_DIRECT_MODIFIED_ passThrough = new _scsi_io_._SCSI_PASS_THROUGH_DIRECT_MODIFIED_();
+
+		/// <summary>
+		/// These values go into the shared App.ScsiState, not into this instance. Creating another
+		/// _scsi_io_ therefore resets WaitTimeout, TransferState and four ReverseCrcTable entries
+		/// for every user.
+		/// </summary>
+		public _scsi_io_()
+		{
+			App.ScsiState.ReverseCrcTable[App.IntConstants.Get(4348)] = (uint)App.IntConstants.Get(4352);
+			App.ScsiState.ReverseCrcTable[App.IntConstants.Get(4356)] = (uint)App.IntConstants.Get(4360);
+			App.ScsiState.ReverseCrcTable[App.IntConstants.Get(4364)] = (uint)App.IntConstants.Get(4368);
+			App.ScsiState.ReverseCrcTable[App.IntConstants.Get(4372)] = (uint)App.IntConstants.Get(4376);
+			App.ScsiState.WaitTimeout = (uint)App.IntConstants.Get(4380);
+			App.ScsiState.TransferState = (uint)App.IntConstants.Get(4384);
+		}
+
+		/// <summary>
+		/// The device number is always stored in ScsiState.RetryDelay. It is added to CrcTable only
+		/// when the check passes, and then only in the first slot holding the marker value. If no
+		/// slot holds the marker, the number is not recorded.
+		/// </summary>
+		public void SetConnectionDevice(uint deviceNumber)
+		{
+			App.ScsiState.RetryDelay = deviceNumber;
+			if (App.SingletonHolder87.Invoke(this, App.ScsiState.RetryDelay) < App.IntConstants.Get(3712))
+			{
+				for (int i = App.IntConstants.Get(3716); i < App.IntConstants.Get(3728); i += App.IntConstants.Get(3724))
+				{
+					if ((int)App.ScsiState.CrcTable[i] == App.IntConstants.Get(3720))
+					{
+						App.ScsiState.CrcTable[i] = App.ScsiState.RetryDelay;
+						break;
+					}
+				}
+			}
+		}
+
+		/// <summary>
+		/// The return value is a fixed constant, so it does not show whether the call succeeded.
+		/// </summary>
+		public int Connect()
+		{
+			IntPtr handle = App.Holder085.Invoke(this, App.ScsiState.RetryDelay);
+			return App.IntConstants.Get(3732);
+		}
+
+		/// <summary>
+		/// The steps run in this order: match the drive letter, open the device, lock it, then
+		/// dismount it. If no drive matches, nothing is opened and the fallback handle value is
+		/// returned. A device_number outside DriveNames throws before any drive is touched.
+		/// </summary>
+		public unsafe IntPtr Connect(uint device_number)
+		{
+			uint bytesReturned;
+			// bytesReturnedPtr points at the stack local bytesReturned, so it must not be used
+			// after this method returns.
+			UIntPtr bytesReturnedPtr = default(UIntPtr);
+			App.Holder006.Invoke(ref bytesReturnedPtr, (void*)(&bytesReturned));
+			string devicePath = App.SingletonHolder74.Invoke(App.StringConstants.Get(1636), App.Holder089.Call(App.ScsiState.DriveNames[device_number], App.IntConstants.Get(3736), App.IntConstants.Get(3740)));
+			this.drives = App.Holder069.Invoke();
+			bool driveFound = (byte)App.IntConstants.Get(3744) != 0;
+			// A drive that matches ends the loop with the flag set. Any other drive resets the
+			// flag, so without the break the flag would only describe the last drive checked.
+			for (int i = App.IntConstants.Get(3748); i < App.ScsiState.DriveCount; i += App.IntConstants.Get(3796))
+			{
+				// Reading properties of a drive that is not ready can throw. The catch retries the
+				// name match through a different property, so such drives can still be found.
+				try
+				{
+					if (App.Holder068.Invoke(App.SingletonHolder11.Call(this.drives[i]), App.StringConstants.Get(1645)))
+					{
+						if (App.SingletonHolder107.Call(App.SingletonHolder10.Call(this.drives[i]), App.Holder089.Call(App.ScsiState.DriveNames[device_number], App.IntConstants.Get(3752), App.IntConstants.Get(3756))))
+						{
+							driveFound = ((byte)App.IntConstants.Get(3760) != 0);
+							break;
+						}
+						driveFound = ((byte)App.IntConstants.Get(3764) != 0);
+					}
+					else
+					{
+						driveFound = ((byte)App.IntConstants.Get(3768) != 0);
+					}
+				}
+				catch
+				{
+					if ((int)App.SingletonHolder79.Call(this.drives[i]) == App.IntConstants.Get(3772))
+					{
+						if (App.SingletonHolder107.Call(App.SingletonHolder10.Call(this.drives[i]), App.Holder089.Call(App.ScsiState.DriveNames[device_number], App.IntConstants.Get(3776), App.IntConstants.Get(3780))))
+						{
+							driveFound = ((byte)App.IntConstants.Get(3784) != 0);
+							break;
+						}
+						driveFound = ((byte)App.IntConstants.Get(3788) != 0);
+					}
+					else
+					{
+						driveFound = ((byte)App.IntConstants.Get(3792) != 0);
+					}
+				}
+			}
+			if (!driveFound)
+			{
+				return App.Holder011.Invoke(App.IntConstants.Get(3800));
+			}
+			IntPtr handle = CreateFile(devicePath, (uint)App.IntConstants.Get(3804), (uint)App.IntConstants.Get(3808), (uint)App.IntConstants.Get(3812), (uint)App.IntConstants.Get(3816), (uint)App.IntConstants.Get(3820), App.IntConstants.Get(3824));
+			// Locking and dismounting are tried only for a handle that passes this check.
+			// Otherwise the error code is set and the handle is still stored and returned.
+			if (App.Holder137.Invoke(handle, App.Holder011.Invoke(App.IntConstants.Get(3828))))
+			{
+				DateTime lockDeadline = App.DriveScanner.ComputeDeadline(App.IntConstants.Get(3832));
+				// The volume has to be locked before it is dismounted.
+				if (!App.SingletonHolder101.Invoke(handle, (uint)App.IntConstants.Get(3836), IntPtr.Zero, (uint)App.IntConstants.Get(3840), IntPtr.Zero, (uint)App.IntConstants.Get(3844), bytesReturnedPtr, IntPtr.Zero))
+				{
+					DateTime failDeadline = App.DriveScanner.ComputeDeadline(App.IntConstants.Get(3848));
+					// The handle is stored before the cleanup call, so that call can reach it
+					// through ScsiState.
+					App.ScsiState.DeviceHandle = handle;
+					App.ScsiState.ErrorCode = App.IntConstants.Get(3852);
+					App.Holder035.Invoke(this);
+					return App.Holder011.Invoke(App.IntConstants.Get(3856));
+				}
+				// This ErrorCode value tells Disconnect that the lock was taken and must be
+				// undone.
+				App.ScsiState.ErrorCode = App.IntConstants.Get(3860);
+				DateTime dismountDeadline = App.DriveScanner.ComputeDeadline(App.IntConstants.Get(3864));
+				// A failed dismount throws instead of returning a handle.
+				if (!App.SingletonHolder101.Invoke(handle, (uint)App.IntConstants.Get(3868), IntPtr.Zero, (uint)App.IntConstants.Get(3872), IntPtr.Zero, (uint)App.IntConstants.Get(3876), bytesReturnedPtr, IntPtr.Zero))
+				{
+					throw App.Holder112.Invoke(App.SingletonHolder90.Invoke());
+				}
+			}
+			else
+			{
+				App.ScsiState.ErrorCode = App.IntConstants.Get(3880);
+				App.Holder035.Invoke(this);
+			}
+			App.ScsiState.DeviceHandle = handle;
+			return handle;
+		}
+
+		/// <summary>
+		/// The two undo calls are made only when ErrorCode shows a lock is held, and their results
+		/// are ignored. ErrorCode and DeviceHandle are both reset afterwards, so calling this again
+		/// does not repeat the undo or close the handle twice.
+		/// </summary>
+		public unsafe void Disconnect()
+		{
+			uint bytesReturned;
+			UIntPtr bytesReturnedPtr = default(UIntPtr);
+			App.Holder006.Invoke(ref bytesReturnedPtr, (void*)(&bytesReturned));
+			if (App.ScsiState.ErrorCode == App.IntConstants.Get(3884))
+			{
+				bool unlocked = App.SingletonHolder101.Invoke(App.ScsiState.DeviceHandle, (uint)App.IntConstants.Get(3888), IntPtr.Zero, (uint)App.IntConstants.Get(3892), IntPtr.Zero, (uint)App.IntConstants.Get(3896), bytesReturnedPtr, IntPtr.Zero);
+				bool released = App.SingletonHolder101.Invoke(App.ScsiState.DeviceHandle, (uint)App.IntConstants.Get(3900), IntPtr.Zero, (uint)App.IntConstants.Get(3904), IntPtr.Zero, (uint)App.IntConstants.Get(3908), bytesReturnedPtr, IntPtr.Zero);
+				App.ScsiState.ErrorCode = App.IntConstants.Get(3912);
+			}
+			if (App.Holder137.Invoke(App.ScsiState.DeviceHandle, App.Holder011.Invoke(App.IntConstants.Get(3916))))
+			{
+				bool closed = App.SingletonHolder35.Invoke(App.ScsiState.DeviceHandle);
+			}
+			App.ScsiState.DeviceHandle = App.Holder011.Invoke(App.IntConstants.Get(3920));
+		}
+
+		/// <summary>
+		/// Returns the index of the first CrcTable slot that holds deviceNumber, or the fallback
+		/// constant when no slot does. When a number appears twice, the lower index is returned.
+		/// </summary>
+		public int PreConnectionCheck(uint deviceNumber)
+		{
+			for (int i = App.IntConstants.Get(3924); i < App.IntConstants.Get(3932); i += App.IntConstants.Get(3928))
+			{
+				if (App.ScsiState.CrcTable[i] == deviceNumber)
+				{
+					return i;
+				}
+			}
+			return App.IntConstants.Get(3936);
+		}
+
+		/// <summary>
+		/// Only one slot is written here. Every other CrcTable entry keeps its previous value.
+		/// </summary>
+		public int ConnectionListInit()
+		{
+			App.ScsiState.CrcTable[App.IntConstants.Get(3940)] = (uint)App.IntConstants.Get(3944);
+			return App.IntConstants.Get(3948);
+		}
+
+		/// <summary>
+		/// TransferState is set on entry and restored before returning. An exception would skip the
+		/// restore.
+		/// </summary>
+		public int ConnectionCheck(uint deviceNumber)
+		{
+			byte[] buffer = App.ByteArrayFactory.Create((int)((uint)App.IntConstants.Get(3952)));
+			int result = App.IntConstants.Get(3956);
+			App.ScsiState.TransferState = (uint)App.IntConstants.Get(3960);
+			byte firstByte = buffer[App.IntConstants.Get(3964)];
+			byte secondByte = buffer[App.IntConstants.Get(3968)];
+			IntPtr handle = App.Holder085.Invoke(this, deviceNumber);
+			if (App.Holder137.Invoke(App.ScsiState.DeviceHandle, App.Holder011.Invoke(App.IntConstants.Get(3972))))
+			{
+				if (App.SingletonHolder17.Invoke(this, buffer) == App.IntConstants.Get(3976))
+				{
+					// The two tests are independent. If both give zero, the second one's result,
+					// LastStatus and table entries replace the first one's.
+					if (App.Holder070.Invoke(this, buffer, App.IntConstants.Get(3980), App.SingletonHolder23.Call(App.Holder125.Invoke(), App.StringConstants.Get(1652)), App.IntConstants.Get(3984), App.SingletonHolder37.Call(App.Holder125.Invoke(), App.StringConstants.Get(1652))) == 0)
+					{
+						result = App.IntConstants.Get(3988);
+						App.ScsiState.LastStatus = (uint)App.IntConstants.Get(3992);
+						App.ScsiState.ReverseCrcTable[App.IntConstants.Get(3996)] = (uint)App.IntConstants.Get(4000);
+						App.ScsiState.ReverseCrcTable[App.IntConstants.Get(4004)] = (uint)App.IntConstants.Get(4008);
+					}
+					if (App.Holder070.Invoke(this, buffer, App.IntConstants.Get(4012), App.SingletonHolder23.Call(App.Holder125.Invoke(), App.StringConstants.Get(1701)), App.IntConstants.Get(4016), App.SingletonHolder37.Call(App.Holder125.Invoke(), App.StringConstants.Get(1701))) == 0)
+					{
+						result = App.IntConstants.Get(4020);
+						App.ScsiState.LastStatus = (uint)App.IntConstants.Get(4024);
+						App.ScsiState.ReverseCrcTable[App.IntConstants.Get(4028)] = (uint)App.IntConstants.Get(4032);
+						App.ScsiState.ReverseCrcTable[App.IntConstants.Get(4036)] = (uint)App.IntConstants.Get(4040);
+					}
+				}
+				App.Holder035.Invoke(this);
+			}
+			App.ScsiState.TransferState = (uint)App.IntConstants.Get(4044);
+			return result;
+		}
+
+		/// <summary>
+		/// Unlike C memcmp, this reports only equal or different and gives no ordering. An n of
+		/// zero or less counts as equal. The offset plus n must lie within both arrays, or the
+		/// indexing throws.
+		/// </summary>
+		public int memcmp(byte[] pa, int pa_offset, byte[] pb, int pb_offset, int n)
+		{
+			for (int i = App.IntConstants.Get(4048); i < n; i += App.IntConstants.Get(4056))
+			{
+				if (pa[i + pa_offset] != pb[i + pb_offset])
+				{
+					return App.IntConstants.Get(4052);
+				}
+			}
+			return App.IntConstants.Get(4060);
+		}
+
+		/// <summary>
+		/// The Lun is taken from a byte of the caller's CDB. cdbSize must not exceed the length of
+		/// either array, and CdbLength keeps only the low byte of cdbSize.
+		/// </summary>
+		public int SetBufferCDB(byte[] cdb, int cdbSize)
+		{
+			this.passThrough.spt.Lun = cdb[App.IntConstants.Get(4124)];
+			this.passThrough.spt.CdbLength = (byte)cdbSize;
+			App.Holder141.Invoke(cdb, App.IntConstants.Get(4128), this.passThrough.spt.Cdb, App.IntConstants.Get(4132), cdbSize);
+			return App.IntConstants.Get(4136);
+		}
+
+		/// <summary>
+		/// For the listed LUNs the byte address becomes a block number: address 4096 with blockSize
+		/// 512 gives block 8. The sentinel address is passed through unchanged. A blockSize of zero
+		/// throws on any other address. All other LUNs divide by a fixed divisor.
+		/// </summary>
+		public unsafe int ReadSCSI_Data(byte[] readData, uint lun, uint address, uint blockSize)
+		{
+			byte[] buffer = App.ByteArrayFactory.Create(App.IntConstants.Get(4140));
+			buffer[App.IntConstants.Get(4144)] = (byte)App.IntConstants.Get(4148);
+			buffer[App.IntConstants.Get(4152)] = (byte)App.IntConstants.Get(4156);
+			byte[] cdb = buffer;
+			uint blockAddress;
+			if (lun == 0u || (int)lun == App.IntConstants.Get(4160) || (int)lun == App.IntConstants.Get(4164))
+			{
+				blockAddress = address;
+				if ((int)blockAddress != App.IntConstants.Get(4168))
+				{
+					blockAddress = address / blockSize;
+				}
+			}
+			else
+			{
+				blockAddress = address / (uint)App.IntConstants.Get(4172);
+			}
+			cdb[App.IntConstants.Get(4176)] = (byte)lun;
+			// Each of these lines shifts and masks one part of blockAddress into its own CDB byte.
+			cdb[App.IntConstants.Get(4180)] = (byte)((int)(blockAddress >> App.IntConstants.Get(4184)) & App.IntConstants.Get(4188));
+			cdb[App.IntConstants.Get(4192)] = (byte)((int)(blockAddress >> App.IntConstants.Get(4196)) & App.IntConstants.Get(4200));
+			cdb[App.IntConstants.Get(4204)] = (byte)((int)(blockAddress >> App.IntConstants.Get(4208)) & App.IntConstants.Get(4212));
+			cdb[App.IntConstants.Get(4216)] = (byte)((int)blockAddress & App.IntConstants.Get(4220));
+			// The data buffer and CDB are written into passThrough before it is marshaled, so
+			// these calls must stay ahead of the copy. Their return values are not checked.
+			int setResult = App.SingletonHolder100.Invoke(this, readData, App.IntConstants.Get(4224), (int)lun);
+			int sendResult = App.Holder147.Invoke(this, cdb, (int)App.ByteArrayLength.GetLength(cdb));
+			uint inSize = (uint)App.SingletonHolderB.Invoke(App.SingletonHolder102.Invoke(typeof(_scsi_io_._SCSI_PASS_THROUGH_DIRECT_MODIFIED_).TypeHandle));
+			uint outSize = (uint)App.SingletonHolderB.Invoke(App.SingletonHolder102.Invoke(typeof(_scsi_io_._SCSI_PASS_THROUGH_DIRECT_MODIFIED_).TypeHandle));
+			IntPtr inBuffer = IntPtr.Zero;
+			IntPtr outBuffer = IntPtr.Zero;
+			uint bytesReturned;
+			UIntPtr bytesReturnedPtr = default(UIntPtr);
+			App.Holder006.Invoke(ref bytesReturnedPtr, (void*)(&bytesReturned));
+			int result = App.IntConstants.Get(4228);
+			// Both buffers start as IntPtr.Zero and are released in finally, so a failed
+			// allocation still reaches the release calls.
+			try
+			{
+				inBuffer = App.SingletonHolder39.Invoke((int)inSize);
+				App.SingletonHolder59.Invoke(this.passThrough, inBuffer, App.IntConstants.Get(4232) != 0);
+				outBuffer = App.SingletonHolder39.Invoke((int)outSize);
+				if (App.SingletonHolder101.Invoke(App.ScsiState.DeviceHandle, (uint)App.IntConstants.Get(4236), inBuffer, inSize, outBuffer, outSize, bytesReturnedPtr, IntPtr.Zero))
+				{
+					// Only a successful call copies the returned block back into passThrough and
+					// changes the result from its failure value.
+					App.Holder132.Invoke(outBuffer, this.passThrough);
+					result = App.IntConstants.Get(4240);
+				}
+			}
+			finally
+			{
+				App.SingletonHolder88.Invoke(inBuffer);
+				App.SingletonHolder88.Invoke(outBuffer);
+			}
+			return result;
+		}
+
+		/// <summary>
+		/// This follows the same steps as ReadSCSI_Data. Only the CDB template, the control code
+		/// and the result constants come from different entries.
+		/// </summary>
+		public unsafe int WriteSCSI_Data(byte[] writeData, uint lun, uint address, uint blockSize)
+		{
+			byte[] buffer = App.ByteArrayFactory.Create(App.IntConstants.Get(4244));
+			buffer[App.IntConstants.Get(4248)] = (byte)App.IntConstants.Get(4252);
+			buffer[App.IntConstants.Get(4256)] = (byte)App.IntConstants.Get(4260);
+			byte[] cdb = buffer;
+			uint blockAddress;
+			if (lun == 0u || (int)lun == App.IntConstants.Get(4264) || (int)lun == App.IntConstants.Get(4268))
+			{
+				blockAddress = address;
+				if ((int)address != App.IntConstants.Get(4272))
+				{
+					blockAddress = address / blockSize;
+				}
+			}
+			else
+			{
+				blockAddress = address / (uint)App.IntConstants.Get(4276);
+			}
+			cdb[App.IntConstants.Get(4280)] = (byte)lun;
+			cdb[App.IntConstants.Get(4284)] = (byte)((int)(blockAddress >> App.IntConstants.Get(4288)) & App.IntConstants.Get(4292));
+			cdb[App.IntConstants.Get(4296)] = (byte)((int)(blockAddress >> App.IntConstants.Get(4300)) & App.IntConstants.Get(4304));
+			cdb[App.IntConstants.Get(4308)] = (byte)((int)(blockAddress >> App.IntConstants.Get(4312)) & App.IntConstants.Get(4316));
+			cdb[App.IntConstants.Get(4320)] = (byte)((int)blockAddress & App.IntConstants.Get(4324));
+			int setResult = App.SingletonHolder100.Invoke(this, writeData, App.IntConstants.Get(4328), (int)lun);
+			int sendResult = App.Holder147.Invoke(this, cdb, (int)App.ByteArrayLength.GetLength(cdb));
+			uint inSize = (uint)App.SingletonHolderB.Invoke(App.SingletonHolder102.Invoke(typeof(_scsi_io_._SCSI_PASS_THROUGH_DIRECT_MODIFIED_).TypeHandle));
+			uint outSize = (uint)App.SingletonHolderB.Invoke(App.SingletonHolder102.Invoke(typeof(_scsi_io_._SCSI_PASS_THROUGH_DIRECT_MODIFIED_).TypeHandle));
+			IntPtr inBuffer = IntPtr.Zero;
+			IntPtr outBuffer = IntPtr.Zero;
+			uint bytesReturned;
+			UIntPtr bytesReturnedPtr = default(UIntPtr);
+			App.Holder006.Invoke(ref bytesReturnedPtr, (void*)(&bytesReturned));
+			int result = App.IntConstants.Get(4332);
+			try
+			{
+				inBuffer = App.SingletonHolder39.Invoke((int)inSize);
+				App.SingletonHolder59.Invoke(this.passThrough, inBuffer, App.IntConstants.Get(4336) != 0);
+				outBuffer = App.SingletonHolder39.Invoke((int)outSize);
+				if (App.SingletonHolder101.Invoke(App.ScsiState.DeviceHandle, (uint)App.IntConstants.Get(4340), inBuffer, inSize, outBuffer, outSize, bytesReturnedPtr, IntPtr.Zero))
+				{
+					App.Holder132.Invoke(outBuffer, this.passThrough);
+					result = App.IntConstants.Get(4344);
+				}
+			}
+			finally
+			{
+				App.SingletonHolder88.Invoke(inBuffer);
+				App.SingletonHolder88.Invoke(outBuffer);
+			}
+			return result;
+		}
+
+		public void test()
+		{
+			object syncRoot;
+			App.Holder052.Invoke(syncRoot = App.ScsiState.SyncRoot);
+			try
+			{
+			}
+			finally
+			{
+				App.Holder056.Invoke(syncRoot);
+			}
+		}
+	}
+}

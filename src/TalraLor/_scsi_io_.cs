@@ -98,6 +98,8 @@ namespace TalraLor
 
 		private DriveInfo[] drives;
 
+		private GCHandle pinnedData;
+
 		/// <summary>
 		/// Every read and write on this instance reuses this one object. SetBufferCDB overwrites
 		/// its Lun and Cdb, so calls on one instance must not overlap.
@@ -479,6 +481,56 @@ namespace TalraLor
 				App.SingletonHolder88.Invoke(outBuffer);
 			}
 			return result;
+		}
+
+		/// <summary>
+		/// Starts the next command from a cleared passThrough: the data buffer stays pinned for the
+		/// transfer, until the next command replaces it.
+		/// </summary>
+		public unsafe int SetBufferData(byte[] data, int dataIn, int lun)
+		{
+			this.passThrough.clear();
+			if (this.pinnedData.IsAllocated)
+			{
+				this.pinnedData.Free();
+			}
+			this.pinnedData = GCHandle.Alloc(data, GCHandleType.Pinned);
+			this.passThrough.spt.Lun = (byte)lun;
+			this.passThrough.spt.DataIn = (byte)dataIn;
+			this.passThrough.spt.DataTransferLength = (uint)data.Length;
+			this.passThrough.spt.TimeOutValue = 10;
+			this.passThrough.spt.DataBuffer = (void*)this.pinnedData.AddrOfPinnedObject();
+			return 0;
+		}
+
+		/// <summary>
+		/// Sends INQUIRY and fills inquiryData with the device's answer. Returns 1 when the device
+		/// answered, else 0.
+		/// </summary>
+		public unsafe int InquirySCSI_Data(byte[] inquiryData)
+		{
+			byte[] cdb = new byte[6];
+			cdb[0] = 0x12;
+			cdb[4] = (byte)inquiryData.Length;
+			this.SetBufferData(inquiryData, 1, 0);
+			this.SetBufferCDB(cdb, cdb.Length);
+			int size = Marshal.SizeOf(typeof(_scsi_io_._SCSI_PASS_THROUGH_DIRECT_MODIFIED_));
+			IntPtr buffer = Marshal.AllocHGlobal(size);
+			uint bytesReturned;
+			try
+			{
+				Marshal.StructureToPtr(this.passThrough, buffer, false);
+				if (!DeviceIoControl(App.ScsiState.DeviceHandle, 0x4D014, buffer, (uint)size, buffer, (uint)size, new UIntPtr(&bytesReturned), IntPtr.Zero))
+				{
+					return 0;
+				}
+				Marshal.PtrToStructure(buffer, this.passThrough);
+				return 1;
+			}
+			finally
+			{
+				Marshal.FreeHGlobal(buffer);
+			}
 		}
 
 		public void test()

@@ -1,0 +1,42 @@
+namespace App
+{
+	internal static class ByteArrayFactory
+	{
+		public static byte[] Create(int length)
+		{
+			return new byte[length];
+		}
+	}
+
+	internal static class CharArrayFactory
+	{
+		public static char[] Create(int length)
+		{
+			return new char[length];
+		}
+	}
+
+	internal static class UIntArrayFactory
+	{
+		public static uint[] Create(int length)
+		{
+			return new uint[length];
+		}
+	}
+
+	internal static class ByteArrayLength
+	{
+		public static int GetLength(byte[] array)
+		{
+			return array.Length;
+		}
+	}
+
+	internal static class StringArrayLength
+	{
+		public static int GetLength(string[] array)
+		{
+			return array.Length;
+		}
+	}
+}

@@ -1,0 +1,30 @@
+namespace App
+{
+	/// <summary>
+	/// The program's hidden strings. They are not decoded here: each id gives a placeholder that
+	/// names it.
+	/// </summary>
+	internal static class StringConstants
+	{
+		public static string Get(int id)
+		{
+			return "str" + id;
+		}
+	}
+
+	internal static class StringTable
+	{
+		public static string Get(int id)
+		{
+			return StringConstants.Get(id);
+		}
+	}
+
+	internal static class StringDecoder
+	{
+		public static string Get(int id)
+		{
+			return StringConstants.Get(id);
+		}
+	}
+}

@@ -366,7 +366,7 @@ namespace TalraLor
             this.checkBox_NoSelectFAKE.UseVisualStyleBackColor = true;
             this.checkBox_NoSelectFAKE.CheckedChanged += new EventHandler(this.checkBox_NoSelectFAKE_CheckedChanged);
             base.AutoScaleMode = AutoScaleMode.Font;
-            base.ClientSize = new Size(0x12c, 170);
+            base.ClientSize = new Size(0x12c, 0xfc);
             base.Controls.Add(this.checkBox_NoSelectFAKE);
             base.Controls.Add(this.label_DBCount);
             base.Controls.Add(this.checkBox_NoSelectST);

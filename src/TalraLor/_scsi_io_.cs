@@ -230,10 +230,14 @@ namespace TalraLor
 				// undone.
 				App.ScsiState.ErrorCode = App.IntConstants.Get(3860);
 				DateTime dismountDeadline = App.DriveScanner.ComputeDeadline(App.IntConstants.Get(3864));
-				// A failed dismount throws instead of returning a handle.
+				// A failed dismount undoes the lock and closes the handle through ScsiState, then
+				// throws its error instead of returning a handle.
 				if (!App.SingletonHolder101.Invoke(handle, (uint)App.IntConstants.Get(3868), IntPtr.Zero, (uint)App.IntConstants.Get(3872), IntPtr.Zero, (uint)App.IntConstants.Get(3876), bytesReturnedPtr, IntPtr.Zero))
 				{
-					throw App.Holder112.Invoke(App.SingletonHolder90.Invoke());
+					Exception dismountError = App.Holder112.Invoke(App.SingletonHolder90.Invoke());
+					App.ScsiState.DeviceHandle = handle;
+					App.Holder035.Invoke(this);
+					throw dismountError;
 				}
 			}
 			else

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using TalraLor;
 using Xunit;
@@ -33,7 +34,7 @@ namespace Tests
         {
             CheckedListBox list = (CheckedListBox)dialog.Controls["checkedListBox_SelectMemberID"];
             list.SetItemChecked(index, ticked);
-            list.SelectedIndex = index;
+            Application.DoEvents();
         }
 
         [Fact]
@@ -46,7 +47,13 @@ namespace Tests
                 CheckBox fake = (CheckBox)dialog.Controls["checkBox_NoSelectFAKE"];
                 Control count = dialog.Controls["label_DBCount"];
                 Control ok = dialog.Controls["button_OK"];
+                CheckedListBox list = (CheckedListBox)dialog.Controls["checkedListBox_SelectMemberID"];
 
+                // Both groups start selected, and ticked.
+                Assert.Equal(new object[] { 0, 1 }, list.CheckedIndices.Cast<object>());
+                Tick(dialog, 0, false);
+                Assert.Equal("100,000", count.Text);
+                Assert.True(ok.Enabled);
                 Tick(dialog, 0, true);
                 Assert.Equal("100,500", count.Text);
                 Assert.False(ok.Enabled);
@@ -62,7 +69,11 @@ namespace Tests
                 fake.Checked = false;
                 Assert.Equal("500", count.Text);
 
-                Tick(dialog, 0, false);
+                // The space key unticks the selected group.
+                list.SelectedIndex = 0;
+                typeof(CheckedListBox).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { new KeyPressEventArgs(' ') });
+                Application.DoEvents();
+                Assert.False(list.GetItemChecked(0));
                 Assert.Equal("0", count.Text);
                 st.Checked = true;
                 Assert.False(ok.Enabled);
@@ -76,7 +87,6 @@ namespace Tests
             using (MainForm main = new MainForm())
             {
                 SelectForm dialog = Open(main, "A|500|40|10&B|20|1|2&");
-                Tick(dialog, 0, true);
                 Tick(dialog, 1, false);
                 ((CheckBox)dialog.Controls["checkBox_NoSelectFAKE"]).Checked = true;
                 ((Button)dialog.Controls["button_OK"]).PerformClick();

@@ -35,11 +35,20 @@ namespace TalraLor
             this.frm1 = mainForm;
             this.db_country_info = db_country;
             // List items are added in the same order as country_name, so a list index i is also
-            // the index into selected_state and the count arrays. Code below relies on this.
+            // the index into selected_state and the count arrays. Code below relies on this. Each
+            // item is ticked as selected_state holds it.
             for (int i = 0; i < this.db_country_info.country_total_count; i++)
             {
-                int num2 = this.checkedListBox_SelectMemberID.Items.Add(this.db_country_info.country_name[i]);
+                int num2 = this.checkedListBox_SelectMemberID.Items.Add(this.db_country_info.country_name[i], this.db_country_info.selected_state[i]);
             }
+            // Every tick change, by mouse or keyboard, recounts the toggled item. ItemCheck comes
+            // before the change, so the recount is posted to run after it. Wired after the initial
+            // ticks, which need no recount.
+            this.checkedListBox_SelectMemberID.ItemCheck += (sender, e) => this.BeginInvoke(new MethodInvoker(() =>
+            {
+                this.checkedListBox_SelectMemberID.SelectedIndex = e.Index;
+                this.checkedListBox_SelectMemberID_SelectedIndexChanged(sender, e);
+            }));
         }
 
         private void SelectForm_Load(object sender, EventArgs e)
@@ -340,7 +349,6 @@ namespace TalraLor
             this.checkedListBox_SelectMemberID.Name = "checkedListBox_SelectMemberID";
             this.checkedListBox_SelectMemberID.Size = new Size(0x87, 0x36);
             this.checkedListBox_SelectMemberID.TabIndex = 4;
-            this.checkedListBox_SelectMemberID.SelectedIndexChanged += new EventHandler(this.checkedListBox_SelectMemberID_SelectedIndexChanged);
             this.checkBox_NoSelectST.AutoSize = true;
             this.checkBox_NoSelectST.Location = new Point(0x26, 0xca);
             this.checkBox_NoSelectST.Name = "checkBox_NoSelectST";

@@ -223,9 +223,9 @@ namespace App
 			uint num2 = (uint)CommandLine.GetInt(3528);
 			while (num2 < totalLength)
 			{
-				// Progress is scaled from the current offset over totalLength; num2 is cast to
-				// int, so very large offsets can overflow before division.
-				Holder104.Call(progressBar, (int)((uint)((int)num2 * CommandLine.GetInt(3532)) / totalLength));
+				// Progress is scaled from the current offset over totalLength, in 64 bits so that
+				// large offsets do not overflow before the division.
+				Holder104.Call(progressBar, (int)((ulong)num2 * (uint)CommandLine.GetInt(3532) / totalLength));
 				System.Windows.Forms.Label label = statusLabel;
 				int progressValue = Holder008.Call(progressBar);
 				Holder047.Call(label, SingletonHolder74.Invoke(SingletonHolder72.Invoke(ref progressValue), StringTable.Get(1631)));

@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using System.Text;
 using System.Windows.Forms;
 
 namespace App
@@ -33,16 +34,16 @@ namespace App
 		{
 			byte[] array = ByteArrayFactory.Create(CommandLine.GetInt(3340));
 			int length = GetLogicalDriveStrings((uint)CommandLine.GetInt(3344), array);
-			string text = Holder105.Call(Holder071.Invoke(), array);
+			string text = Encoding.ASCII.GetString(array);
 			string value = text;
 			char[] separator = CharArrayFactory.Create(CommandLine.GetInt(3348));
-			ScsiState.DriveNames = Holder060.Call(value, separator);
+			ScsiState.DriveNames = value.Split(separator);
 			ScsiState.DriveCount = (uint)CommandLine.GetInt(3352);
 			int num = CommandLine.GetInt(3356);
 			while (num < CommandLine.GetInt(3368))
 			{
 				// An empty name ends the list, so names after a gap are never counted.
-				if (Holder068.Invoke(ScsiState.DriveNames[num], ""))
+				if (ScsiState.DriveNames[num] == "")
 				{
 					break;
 				}
@@ -54,7 +55,7 @@ namespace App
 		public int ResetScsiDevice()
 		{
 			ScsiState.WaitTimeout = (uint)CommandLine.GetInt(3372);
-			Holder035.Call(this.ScsiIo);
+			this.ScsiIo.Disconnect();
 			return CommandLine.GetInt(3376);
 		}
 		/// <summary>
@@ -63,7 +64,7 @@ namespace App
 		/// </summary>
 		public int ScanForDrive()
 		{
-			int openResult = Holder123.Call(this.ScsiIo);
+			int openResult = this.ScsiIo.ConnectionListInit();
 			ScsiState.WaitTimeout = (uint)CommandLine.GetInt(3380);
 			do
 			{
@@ -71,20 +72,20 @@ namespace App
 				uint num = (uint)CommandLine.GetInt(3384);
 				while (num < ScsiState.DriveCount)
 				{
-					if (SingletonHolder87.Call(this.ScsiIo, num) < CommandLine.GetInt(3388))
+					if (this.ScsiIo.PreConnectionCheck(num) < CommandLine.GetInt(3388))
 					{
-						if (SingletonHolder25.Call(this.ScsiIo, num) != 0)
+						if (this.ScsiIo.ConnectionCheck(num) != 0)
 						{
 							// The matching index is stored globally before the device is selected,
 							// so later transfers address this drive.
 							ScsiState.DeviceIndex = num;
-							Holder001.Call(this.ScsiIo, ScsiState.DeviceIndex);
+							this.ScsiIo.SetConnectionDevice(ScsiState.DeviceIndex);
 							// Polls the device handle, pausing between attempts, until the
 							// condition clears; there is no attempt limit here.
-							while (Holder033.Invoke(ScsiState.DeviceHandle, Holder011.Invoke(CommandLine.GetInt(3396))))
+							while (ScsiState.DeviceHandle == new IntPtr(CommandLine.GetInt(3396)))
 							{
 								DateTime dateTime = ComputeDeadline(CommandLine.GetInt(3392));
-								int retryResult = Holder026.Call(this.ScsiIo);
+								int retryResult = this.ScsiIo.Connect();
 							}
 							return CommandLine.GetInt(3400);
 						}
@@ -102,35 +103,34 @@ namespace App
 		/// </summary>
 		public byte[] ReadScsiData(byte fillValue, uint target, uint address, uint length)
 		{
-			SingletonHolder104.Invoke(this.DataBuffer, fillValue, (int)ByteArrayLength.GetLength(this.DataBuffer));
+			ByteArrays.Fill(this.DataBuffer, fillValue, (int)ByteArrayLength.GetLength(this.DataBuffer));
 			// TransferState is set before and after the call so other code can tell a transfer is
 			// in progress.
 			ScsiState.TransferState = (uint)CommandLine.GetInt(3412);
-			int readResult = ProtectedSingletonHolderD.Call(this.ScsiIo, this.DataBuffer, target, address, length);
+			int readResult = this.ScsiIo.ReadSCSI_Data(this.DataBuffer, target, address, length);
 			ScsiState.TransferState = (uint)CommandLine.GetInt(3416);
 			return this.DataBuffer;
 		}
 		/// <summary>
-		/// Busy-waits, calling Holder016 each pass, until the clock passes now plus the given
-		/// delay, and returns the time at exit.
+		/// Busy-waits, calling Application.DoEvents each pass, until the clock passes now plus the
+		/// given delay, and returns the time at exit.
 		/// </summary>
 		public static DateTime ComputeDeadline(int delay)
 		{
-			DateTime dateTime = SingletonHolder18.Invoke();
-			TimeSpan ts = default(TimeSpan);
-			Holder121.Invoke(ref ts, CommandLine.GetInt(3420), CommandLine.GetInt(3424), CommandLine.GetInt(3428), CommandLine.GetInt(3432), delay);
-			DateTime dateTime2 = SingletonHolder30.Invoke(ref dateTime, ts);
-			while (Holder003.Invoke(dateTime2, dateTime))
+			DateTime dateTime = DateTime.Now;
+			TimeSpan ts = new TimeSpan(CommandLine.GetInt(3420), CommandLine.GetInt(3424), CommandLine.GetInt(3428), CommandLine.GetInt(3432), delay);
+			DateTime dateTime2 = dateTime.Add(ts);
+			while (dateTime2 > dateTime)
 			{
-				Holder016.Invoke();
-				dateTime = SingletonHolder18.Invoke();
+				Application.DoEvents();
+				dateTime = DateTime.Now;
 			}
-			return SingletonHolder18.Invoke();
+			return DateTime.Now;
 		}
 		public int SendScsiCommand(byte[] data, uint target, uint address, uint length)
 		{
 			ScsiState.TransferState = (uint)CommandLine.GetInt(3436);
-			int result = SingletonHolder52.Call(this.ScsiIo, data, target, address, length);
+			int result = this.ScsiIo.WriteSCSI_Data(data, target, address, length);
 			ScsiState.TransferState = (uint)CommandLine.GetInt(3440);
 			return result;
 		}
@@ -186,23 +186,19 @@ namespace App
 				num = (uint)CommandLine.GetInt(3492);
 				if ((int)chunkSize == CommandLine.GetInt(3496))
 				{
-					int writeResult1 = SingletonHolder52.Call(this.ScsiIo,
-						this.chunkBuffer0, target, num2 + baseAddress, chunkSize);
+					int writeResult1 = this.ScsiIo.WriteSCSI_Data(this.chunkBuffer0, target, num2 + baseAddress, chunkSize);
 				}
 				else if ((int)chunkSize == CommandLine.GetInt(3500))
 				{
-					int writeResult2 = SingletonHolder52.Call(this.ScsiIo,
-						this.chunkBuffer1, target, num2 + baseAddress, chunkSize);
+					int writeResult2 = this.ScsiIo.WriteSCSI_Data(this.chunkBuffer1, target, num2 + baseAddress, chunkSize);
 				}
 				else if ((int)chunkSize == CommandLine.GetInt(3504))
 				{
-					int writeResult4 = SingletonHolder52.Call(this.ScsiIo,
-						this.chunkBuffer2, target, num2 + baseAddress, chunkSize);
+					int writeResult4 = this.ScsiIo.WriteSCSI_Data(this.chunkBuffer2, target, num2 + baseAddress, chunkSize);
 				}
 				else
 				{
-					int writeResult = SingletonHolder52.Call(this.ScsiIo,
-						this.chunkBuffer3, target, num2 + baseAddress, chunkSize);
+					int writeResult = this.ScsiIo.WriteSCSI_Data(this.chunkBuffer3, target, num2 + baseAddress, chunkSize);
 				}
 				num2 += chunkSize;
 			}
@@ -219,16 +215,16 @@ namespace App
 			uint num = (uint)CommandLine.GetInt(3512);
 			int result = CommandLine.GetInt(3516);
 			ScsiState.TransferState = (uint)CommandLine.GetInt(3520);
-			Holder104.Call(progressBar, CommandLine.GetInt(3524));
+			progressBar.Value = CommandLine.GetInt(3524);
 			uint num2 = (uint)CommandLine.GetInt(3528);
 			while (num2 < totalLength)
 			{
 				// Progress is scaled from the current offset over totalLength, in 64 bits so that
 				// large offsets do not overflow before the division.
-				Holder104.Call(progressBar, (int)((ulong)num2 * (uint)CommandLine.GetInt(3532) / totalLength));
+				progressBar.Value = (int)((ulong)num2 * (uint)CommandLine.GetInt(3532) / totalLength);
 				System.Windows.Forms.Label label = statusLabel;
-				int progressValue = Holder008.Call(progressBar);
-				Holder047.Call(label, SingletonHolder74.Invoke(SingletonHolder72.Invoke(ref progressValue), StringTable.Get(1631)));
+				int progressValue = progressBar.Value;
+				label.Text = progressValue.ToString() + StringTable.Get(1631);
 				uint num3 = num2;
 				while (num3 < num2 + chunkSize)
 				{
@@ -239,11 +235,9 @@ namespace App
 					num3 += (uint)CommandLine.GetInt(3540);
 				}
 				num = (uint)CommandLine.GetInt(3544);
-				int firstWriteResult = SingletonHolder52.Call(this.ScsiIo,
-					this.chunkBuffer3, target, num2 + baseAddress + (uint)CommandLine.GetInt(3548), chunkSize);
+				int firstWriteResult = this.ScsiIo.WriteSCSI_Data(this.chunkBuffer3, target, num2 + baseAddress + (uint)CommandLine.GetInt(3548), chunkSize);
 				DateTime dateTime = ComputeDeadline(CommandLine.GetInt(3552));
-				int secondWriteResult = SingletonHolder52.Call(this.ScsiIo,
-					this.chunkBuffer3, target, num2 + baseAddress, chunkSize);
+				int secondWriteResult = this.ScsiIo.WriteSCSI_Data(this.chunkBuffer3, target, num2 + baseAddress, chunkSize);
 				DateTime dateTime2 = ComputeDeadline(CommandLine.GetInt(3556));
 				num2 += chunkSize;
 			}

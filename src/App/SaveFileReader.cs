@@ -1,5 +1,6 @@
 namespace App {
     using System;
+    using System.Text;
 
     internal sealed class SaveFileReader {
 
@@ -124,7 +125,7 @@ namespace App {
         /// </summary>
         public bool HasEntry(DriveScanner scanner, uint source)
         {
-            if (Holder068.Invoke(this.ReadValue(scanner, source), StringDecoder.Get(1776)))
+            if (this.ReadValue(scanner, source) == StringDecoder.Get(1776))
             {
                 return CommandLine.GetValue(4916) != 0;
             }
@@ -135,7 +136,7 @@ namespace App {
         public string ReadValue(DriveScanner scanner, uint source)
         {
             byte[] data = ByteArrayFactory.Create(CommandLine.GetValue(4924));
-            int count = Holder142.Call(this.Table) / CommandLine.GetValue(4928);
+            int count = this.Table.Length / CommandLine.GetValue(4928);
             string text = string.Empty;
             // Walks the rows of Table, and the first row whose sectors decode to a valid line
             // wins. Later rows are never read once a match is found.
@@ -145,33 +146,33 @@ namespace App {
                 // drive. Every branch reads the sector address from the same Table row.
                 if (source == CommandLine.GetValue(4936))
                 {
-                    data = scanner.ReadScsiData((byte)CommandLine.GetValue(4940), (uint)CommandLine.GetValue(4944), Holder021.Invoke(this.Table, i, CommandLine.GetValue(4948)), (uint)CommandLine.GetValue(4952));
+                    data = scanner.ReadScsiData((byte)CommandLine.GetValue(4940), (uint)CommandLine.GetValue(4944), this.Table[i, CommandLine.GetValue(4948)], (uint)CommandLine.GetValue(4952));
                 }
                 else if (source == CommandLine.GetValue(4956))
                 {
-                    data = scanner.ReadScsiData((byte)CommandLine.GetValue(4960), (uint)CommandLine.GetValue(4964), Holder021.Invoke(this.Table, i, CommandLine.GetValue(4968)), (uint)CommandLine.GetValue(4972));
+                    data = scanner.ReadScsiData((byte)CommandLine.GetValue(4960), (uint)CommandLine.GetValue(4964), this.Table[i, CommandLine.GetValue(4968)], (uint)CommandLine.GetValue(4972));
                 }
                 else
                 {
-                    data = scanner.ReadScsiData((byte)CommandLine.GetValue(4976), (uint)CommandLine.GetValue(4980), Holder021.Invoke(this.Table, i, CommandLine.GetValue(4984)), (uint)CommandLine.GetValue(4988));
+                    data = scanner.ReadScsiData((byte)CommandLine.GetValue(4976), (uint)CommandLine.GetValue(4980), this.Table[i, CommandLine.GetValue(4984)], (uint)CommandLine.GetValue(4988));
                 }
 
                 // Each read replaces data and text, so a row that fails IsValidLine leaves nothing
                 // behind for the next row.
-                text = Holder105.Call(Holder071.Invoke(), data);
+                text = Encoding.ASCII.GetString(data);
                 if (this.IsValidLine(text))
                 {
-                    this.ValueBytes = SingletonHolder23.Call(SingletonHolder14.Invoke(), SingletonHolder106.Call(text, CommandLine.GetValue(4992)));
-                    string value = SingletonHolder106.Call(text, CommandLine.GetValue(4996));
+                    this.ValueBytes = Encoding.UTF8.GetBytes(text.Substring(CommandLine.GetValue(4992)));
+                    string value = text.Substring(CommandLine.GetValue(4996));
                     // The header parts must be parsed before ParseSegments runs, because
                     // ParseSegments reads Mode to build Title.
-                    string[] parts = Holder048.Call(SingletonHolder41.Call(text, CommandLine.GetValue(5000), CommandLine.GetValue(5004)), null, (System.StringSplitOptions)CommandLine.GetValue(5008));
+                    string[] parts = text.Substring(CommandLine.GetValue(5000), CommandLine.GetValue(5004)).Split((char[])null, (System.StringSplitOptions)CommandLine.GetValue(5008));
                     this.ParseHeader(parts);
                     this.ParseSegments(value);
                     // The offsets are recorded only on a match and taken from the matching Table
                     // row. On a miss they keep whatever values they had from before.
-                    this.ReadOffset = Holder021.Invoke(this.Table, i, CommandLine.GetValue(5012));
-                    this.WriteOffset = Holder021.Invoke(this.Table, i, CommandLine.GetValue(5016));
+                    this.ReadOffset = this.Table[i, CommandLine.GetValue(5012)];
+                    this.WriteOffset = this.Table[i, CommandLine.GetValue(5016)];
                     return value;
                 }
             }
@@ -187,9 +188,9 @@ namespace App {
         /// </summary>
         public bool IsValidLine(string line)
         {
-            if (SingletonHolder107.Call(line, StringDecoder.Get(1803)))
+            if (line.Contains(StringDecoder.Get(1803)))
             {
-                if (SingletonHolder107.Call(line, StringDecoder.Get(1810)))
+                if (line.Contains(StringDecoder.Get(1810)))
                 {
                     return CommandLine.GetValue(5024) != 0;
                 }
@@ -208,7 +209,7 @@ namespace App {
             // instead of throwing.
             if (StringArrayLength.GetLength(parts) >= CommandLine.GetValue(5036))
             {
-                if (Holder096.Call(parts[CommandLine.GetValue(5040)]) == CommandLine.GetValue(5044))
+                if (Convert.ToInt32(parts[CommandLine.GetValue(5040)]) == CommandLine.GetValue(5044))
                 {
                     valid = (byte)CommandLine.GetValue(5048) != 0;
                 }
@@ -216,7 +217,7 @@ namespace App {
 
             if (valid)
             {
-                this.Mode = Holder089.Call(parts[CommandLine.GetValue(5052)], CommandLine.GetValue(5056), CommandLine.GetValue(5060));
+                this.Mode = parts[CommandLine.GetValue(5052)].Substring(CommandLine.GetValue(5056), CommandLine.GetValue(5060));
             }
             else
             {
@@ -228,15 +229,15 @@ namespace App {
         {
             // A value equal to this string gets fixed Title and Body strings, and the split below
             // is skipped.
-            if (Holder068.Invoke(text, StringDecoder.Get(1820)))
+            if (text == StringDecoder.Get(1820))
             {
                 this.Title = StringDecoder.Get(1847);
                 this.Body = StringDecoder.Get(1862);
             }
             else
             {
-                string[] segments = Holder048.Call(text, null, (System.StringSplitOptions)CommandLine.GetValue(5064));
-                this.Body = Holder116.Text;
+                string[] segments = text.Split((char[])null, (System.StringSplitOptions)CommandLine.GetValue(5064));
+                this.Body = string.Empty;
 
                 // With more segments than the threshold, the segments are joined from the start
                 // index onward, with a separator between them but none after the last. Otherwise a
@@ -246,10 +247,10 @@ namespace App {
                     int index = CommandLine.GetValue(5072);
                     while (index < StringArrayLength.GetLength(segments))
                     {
-                        this.Body = SingletonHolder74.Invoke(this.Body, segments[index]);
+                        this.Body += segments[index];
                         if ((index + CommandLine.GetValue(5076)) != StringArrayLength.GetLength(segments))
                         {
-                            this.Body = SingletonHolder74.Invoke(this.Body, StringDecoder.Get(1883));
+                            this.Body += StringDecoder.Get(1883);
                         }
 
                         index += CommandLine.GetValue(5080);
@@ -260,17 +261,17 @@ namespace App {
                     this.Body = segments[CommandLine.GetValue(5084)];
                 }
 
-                this.Body = ProtectedSingletonHolderE.Call(this.Body, StringDecoder.Get(1803), string.Empty);
+                this.Body = this.Body.Replace(StringDecoder.Get(1803), string.Empty);
 
                 // When Mode holds the fallback set by ParseHeader, the title is the cleaned body
                 // alone. Otherwise Mode is appended to it.
-                if (Holder068.Invoke(this.Mode, StringDecoder.Get(1817)))
+                if (this.Mode == StringDecoder.Get(1817))
                 {
-                    this.Title = ProtectedSingletonHolderE.Call(ProtectedSingletonHolderE.Call(this.Body, StringDecoder.Get(1883), StringDecoder.Get(1886)), StringDecoder.Get(1803), string.Empty);
+                    this.Title = this.Body.Replace(StringDecoder.Get(1883), StringDecoder.Get(1886)).Replace(StringDecoder.Get(1803), string.Empty);
                 }
                 else
                 {
-                    this.Title = SingletonHolder74.Invoke(ProtectedSingletonHolderE.Call(ProtectedSingletonHolderE.Call(this.Body, StringDecoder.Get(1883), StringDecoder.Get(1886)), StringDecoder.Get(1803), string.Empty), this.Mode);
+                    this.Title = this.Body.Replace(StringDecoder.Get(1883), StringDecoder.Get(1886)).Replace(StringDecoder.Get(1803), string.Empty) + this.Mode;
                 }
             }
         }

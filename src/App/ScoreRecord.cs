@@ -47,7 +47,7 @@ namespace App {
             // The separator array is built one element at a time from configured values before
             // splitting.
             separators[CommandLine.GetValue(5100)] = (char)CommandLine.GetValue(5104);
-            fields = Holder060.Call(text, separators);
+            fields = text.Split(separators);
             try
             {
                 this.Name = fields[CommandLine.GetValue(5108)];

@@ -36,7 +36,7 @@ namespace App
 		/// <summary>
 		/// Shared lock object for code that touches these fields across threads.
 		/// </summary>
-		public static object SyncRoot = Holder086.Invoke();
+		public static object SyncRoot = new object();
 		public static byte[] ScratchBuffer = ByteArrayFactory.Create(CommandLine.GetInt(3708));
 	}
 }

@@ -16,10 +16,10 @@ namespace App
         static void Main()
         {
             Initializer.Initialize();
-            SingletonHolder69.Invoke();
+            Application.EnableVisualStyles();
             // Passes true when the first command-line value is nonzero.
-            Holder009.Invoke(CommandLine.GetValue(0) != 0);
-            Holder037.Invoke(Holder076.Invoke());
+            Application.SetCompatibleTextRenderingDefault(CommandLine.GetValue(0) != 0);
+            Application.Run(new TalraLor.MainForm());
         }
     }
 }

@@ -39,12 +39,12 @@ namespace TalraLor
 				this.spt.Lun = (byte)App.IntConstants.Get(4408);
 				this.spt.SenseInfoLength = (byte)App.IntConstants.Get(4412);
 				this.spt.TargetId = (byte)App.IntConstants.Get(4416);
-				this.spt.DataBuffer = App.SingletonHolder93.Invoke(IntPtr.Zero);
+				this.spt.DataBuffer = IntPtr.Zero.ToPointer();
 				this.spt.SenseInfoOffset = (uint)App.IntConstants.Get(4420);
-				App.SingletonHolder104.Invoke(this.spt.Cdb, App.IntConstants.Get(4424), (int)App.ByteArrayLength.GetLength(this.spt.Cdb));
+				App.ByteArrays.Fill(this.spt.Cdb, App.IntConstants.Get(4424), (int)App.ByteArrayLength.GetLength(this.spt.Cdb));
 				this.spt.CdbLength = (byte)App.IntConstants.Get(4428);
 				this.Filler = (uint)App.IntConstants.Get(4432);
-				App.SingletonHolder104.Invoke(this.ucSenseBuf, App.IntConstants.Get(4436), (int)App.ByteArrayLength.GetLength(this.ucSenseBuf));
+				App.ByteArrays.Fill(this.ucSenseBuf, App.IntConstants.Get(4436), (int)App.ByteArrayLength.GetLength(this.ucSenseBuf));
 			}
 
 			/// <summary>
@@ -54,8 +54,8 @@ namespace TalraLor
 			public uint GetSize()
 			{
 				uint size = (uint)App.IntConstants.Get(4440);
-				size += (uint)App.SingletonHolderB.Invoke(App.SingletonHolder102.Invoke(typeof(_scsi_io_._SCSI_PASS_THROUGH_DIRECT_).TypeHandle));
-				size += (uint)App.Holder038.Invoke(this.Filler);
+				size += (uint)Marshal.SizeOf(typeof(_scsi_io_._SCSI_PASS_THROUGH_DIRECT_));
+				size += (uint)Marshal.SizeOf(this.Filler);
 				return size + (uint)(int)App.ByteArrayLength.GetLength(this.ucSenseBuf);
 			}
 		}

@@ -1,6 +1,8 @@
 using System;
+using System.ComponentModel;
 using System.IO;
 using System.Runtime.InteropServices;
+using System.Text;
 
 namespace TalraLor
 {
@@ -129,7 +131,7 @@ namespace TalraLor
 		public void SetConnectionDevice(uint deviceNumber)
 		{
 			App.ScsiState.RetryDelay = deviceNumber;
-			if (App.SingletonHolder87.Invoke(this, App.ScsiState.RetryDelay) < App.IntConstants.Get(3712))
+			if (this.PreConnectionCheck(App.ScsiState.RetryDelay) < App.IntConstants.Get(3712))
 			{
 				for (int i = App.IntConstants.Get(3716); i < App.IntConstants.Get(3728); i += App.IntConstants.Get(3724))
 				{
@@ -147,7 +149,7 @@ namespace TalraLor
 		/// </summary>
 		public int Connect()
 		{
-			IntPtr handle = App.Holder085.Invoke(this, App.ScsiState.RetryDelay);
+			IntPtr handle = this.Connect(App.ScsiState.RetryDelay);
 			return App.IntConstants.Get(3732);
 		}
 
@@ -161,10 +163,9 @@ namespace TalraLor
 			uint bytesReturned;
 			// bytesReturnedPtr points at the stack local bytesReturned, so it must not be used
 			// after this method returns.
-			UIntPtr bytesReturnedPtr = default(UIntPtr);
-			App.Holder006.Invoke(ref bytesReturnedPtr, (void*)(&bytesReturned));
-			string devicePath = App.SingletonHolder74.Invoke(App.StringConstants.Get(1636), App.Holder089.Call(App.ScsiState.DriveNames[device_number], App.IntConstants.Get(3736), App.IntConstants.Get(3740)));
-			this.drives = App.Holder069.Invoke();
+			UIntPtr bytesReturnedPtr = new UIntPtr(&bytesReturned);
+			string devicePath = App.StringConstants.Get(1636) + App.ScsiState.DriveNames[device_number].Substring(App.IntConstants.Get(3736), App.IntConstants.Get(3740));
+			this.drives = DriveInfo.GetDrives();
 			bool driveFound = (byte)App.IntConstants.Get(3744) != 0;
 			// A drive that matches ends the loop with the flag set. Any other drive resets the
 			// flag, so without the break the flag would only describe the last drive checked.
@@ -174,9 +175,9 @@ namespace TalraLor
 				// name match through a different property, so such drives can still be found.
 				try
 				{
-					if (App.Holder068.Invoke(App.SingletonHolder11.Call(this.drives[i]), App.StringConstants.Get(1645)))
+					if (this.drives[i].DriveFormat == App.StringConstants.Get(1645))
 					{
-						if (App.SingletonHolder107.Call(App.SingletonHolder10.Call(this.drives[i]), App.Holder089.Call(App.ScsiState.DriveNames[device_number], App.IntConstants.Get(3752), App.IntConstants.Get(3756))))
+						if (this.drives[i].Name.Contains(App.ScsiState.DriveNames[device_number].Substring(App.IntConstants.Get(3752), App.IntConstants.Get(3756))))
 						{
 							driveFound = ((byte)App.IntConstants.Get(3760) != 0);
 							break;
@@ -190,9 +191,9 @@ namespace TalraLor
 				}
 				catch
 				{
-					if ((int)App.SingletonHolder79.Call(this.drives[i]) == App.IntConstants.Get(3772))
+					if ((int)this.drives[i].DriveType == App.IntConstants.Get(3772))
 					{
-						if (App.SingletonHolder107.Call(App.SingletonHolder10.Call(this.drives[i]), App.Holder089.Call(App.ScsiState.DriveNames[device_number], App.IntConstants.Get(3776), App.IntConstants.Get(3780))))
+						if (this.drives[i].Name.Contains(App.ScsiState.DriveNames[device_number].Substring(App.IntConstants.Get(3776), App.IntConstants.Get(3780))))
 						{
 							driveFound = ((byte)App.IntConstants.Get(3784) != 0);
 							break;
@@ -207,24 +208,24 @@ namespace TalraLor
 			}
 			if (!driveFound)
 			{
-				return App.Holder011.Invoke(App.IntConstants.Get(3800));
+				return new IntPtr(App.IntConstants.Get(3800));
 			}
 			IntPtr handle = CreateFile(devicePath, (uint)App.IntConstants.Get(3804), (uint)App.IntConstants.Get(3808), (uint)App.IntConstants.Get(3812), (uint)App.IntConstants.Get(3816), (uint)App.IntConstants.Get(3820), App.IntConstants.Get(3824));
 			// Locking and dismounting are tried only for a handle that passes this check.
 			// Otherwise the error code is set and the handle is still stored and returned.
-			if (App.Holder137.Invoke(handle, App.Holder011.Invoke(App.IntConstants.Get(3828))))
+			if (handle != new IntPtr(App.IntConstants.Get(3828)))
 			{
 				DateTime lockDeadline = App.DriveScanner.ComputeDeadline(App.IntConstants.Get(3832));
 				// The volume has to be locked before it is dismounted.
-				if (!App.SingletonHolder101.Invoke(handle, (uint)App.IntConstants.Get(3836), IntPtr.Zero, (uint)App.IntConstants.Get(3840), IntPtr.Zero, (uint)App.IntConstants.Get(3844), bytesReturnedPtr, IntPtr.Zero))
+				if (!DeviceIoControl(handle, (uint)App.IntConstants.Get(3836), IntPtr.Zero, (uint)App.IntConstants.Get(3840), IntPtr.Zero, (uint)App.IntConstants.Get(3844), bytesReturnedPtr, IntPtr.Zero))
 				{
 					DateTime failDeadline = App.DriveScanner.ComputeDeadline(App.IntConstants.Get(3848));
 					// The handle is stored before the cleanup call, so that call can reach it
 					// through ScsiState.
 					App.ScsiState.DeviceHandle = handle;
 					App.ScsiState.ErrorCode = App.IntConstants.Get(3852);
-					App.Holder035.Invoke(this);
-					return App.Holder011.Invoke(App.IntConstants.Get(3856));
+					this.Disconnect();
+					return new IntPtr(App.IntConstants.Get(3856));
 				}
 				// This ErrorCode value tells Disconnect that the lock was taken and must be
 				// undone.
@@ -232,18 +233,18 @@ namespace TalraLor
 				DateTime dismountDeadline = App.DriveScanner.ComputeDeadline(App.IntConstants.Get(3864));
 				// A failed dismount undoes the lock and closes the handle through ScsiState, then
 				// throws its error instead of returning a handle.
-				if (!App.SingletonHolder101.Invoke(handle, (uint)App.IntConstants.Get(3868), IntPtr.Zero, (uint)App.IntConstants.Get(3872), IntPtr.Zero, (uint)App.IntConstants.Get(3876), bytesReturnedPtr, IntPtr.Zero))
+				if (!DeviceIoControl(handle, (uint)App.IntConstants.Get(3868), IntPtr.Zero, (uint)App.IntConstants.Get(3872), IntPtr.Zero, (uint)App.IntConstants.Get(3876), bytesReturnedPtr, IntPtr.Zero))
 				{
-					Exception dismountError = App.Holder112.Invoke(App.SingletonHolder90.Invoke());
+					Exception dismountError = new Win32Exception(Marshal.GetLastWin32Error());
 					App.ScsiState.DeviceHandle = handle;
-					App.Holder035.Invoke(this);
+					this.Disconnect();
 					throw dismountError;
 				}
 			}
 			else
 			{
 				App.ScsiState.ErrorCode = App.IntConstants.Get(3880);
-				App.Holder035.Invoke(this);
+				this.Disconnect();
 			}
 			App.ScsiState.DeviceHandle = handle;
 			return handle;
@@ -257,19 +258,18 @@ namespace TalraLor
 		public unsafe void Disconnect()
 		{
 			uint bytesReturned;
-			UIntPtr bytesReturnedPtr = default(UIntPtr);
-			App.Holder006.Invoke(ref bytesReturnedPtr, (void*)(&bytesReturned));
+			UIntPtr bytesReturnedPtr = new UIntPtr(&bytesReturned);
 			if (App.ScsiState.ErrorCode == App.IntConstants.Get(3884))
 			{
-				bool unlocked = App.SingletonHolder101.Invoke(App.ScsiState.DeviceHandle, (uint)App.IntConstants.Get(3888), IntPtr.Zero, (uint)App.IntConstants.Get(3892), IntPtr.Zero, (uint)App.IntConstants.Get(3896), bytesReturnedPtr, IntPtr.Zero);
-				bool released = App.SingletonHolder101.Invoke(App.ScsiState.DeviceHandle, (uint)App.IntConstants.Get(3900), IntPtr.Zero, (uint)App.IntConstants.Get(3904), IntPtr.Zero, (uint)App.IntConstants.Get(3908), bytesReturnedPtr, IntPtr.Zero);
+				bool unlocked = DeviceIoControl(App.ScsiState.DeviceHandle, (uint)App.IntConstants.Get(3888), IntPtr.Zero, (uint)App.IntConstants.Get(3892), IntPtr.Zero, (uint)App.IntConstants.Get(3896), bytesReturnedPtr, IntPtr.Zero);
+				bool released = DeviceIoControl(App.ScsiState.DeviceHandle, (uint)App.IntConstants.Get(3900), IntPtr.Zero, (uint)App.IntConstants.Get(3904), IntPtr.Zero, (uint)App.IntConstants.Get(3908), bytesReturnedPtr, IntPtr.Zero);
 				App.ScsiState.ErrorCode = App.IntConstants.Get(3912);
 			}
-			if (App.Holder137.Invoke(App.ScsiState.DeviceHandle, App.Holder011.Invoke(App.IntConstants.Get(3916))))
+			if (App.ScsiState.DeviceHandle != new IntPtr(App.IntConstants.Get(3916)))
 			{
-				bool closed = App.SingletonHolder35.Invoke(App.ScsiState.DeviceHandle);
+				bool closed = CloseHandle(App.ScsiState.DeviceHandle);
 			}
-			App.ScsiState.DeviceHandle = App.Holder011.Invoke(App.IntConstants.Get(3920));
+			App.ScsiState.DeviceHandle = new IntPtr(App.IntConstants.Get(3920));
 		}
 
 		/// <summary>
@@ -308,21 +308,21 @@ namespace TalraLor
 			App.ScsiState.TransferState = (uint)App.IntConstants.Get(3960);
 			byte firstByte = buffer[App.IntConstants.Get(3964)];
 			byte secondByte = buffer[App.IntConstants.Get(3968)];
-			IntPtr handle = App.Holder085.Invoke(this, deviceNumber);
-			if (App.Holder137.Invoke(App.ScsiState.DeviceHandle, App.Holder011.Invoke(App.IntConstants.Get(3972))))
+			IntPtr handle = this.Connect(deviceNumber);
+			if (App.ScsiState.DeviceHandle != new IntPtr(App.IntConstants.Get(3972)))
 			{
-				if (App.SingletonHolder17.Invoke(this, buffer) == App.IntConstants.Get(3976))
+				if (this.InquirySCSI_Data(buffer) == App.IntConstants.Get(3976))
 				{
 					// The two tests are independent. If both give zero, the second one's result,
 					// LastStatus and table entries replace the first one's.
-					if (App.Holder070.Invoke(this, buffer, App.IntConstants.Get(3980), App.SingletonHolder23.Call(App.Holder125.Invoke(), App.StringConstants.Get(1652)), App.IntConstants.Get(3984), App.SingletonHolder37.Call(App.Holder125.Invoke(), App.StringConstants.Get(1652))) == 0)
+					if (this.memcmp(buffer, App.IntConstants.Get(3980), Encoding.ASCII.GetBytes(App.StringConstants.Get(1652)), App.IntConstants.Get(3984), Encoding.ASCII.GetByteCount(App.StringConstants.Get(1652))) == 0)
 					{
 						result = App.IntConstants.Get(3988);
 						App.ScsiState.LastStatus = (uint)App.IntConstants.Get(3992);
 						App.ScsiState.ReverseCrcTable[App.IntConstants.Get(3996)] = (uint)App.IntConstants.Get(4000);
 						App.ScsiState.ReverseCrcTable[App.IntConstants.Get(4004)] = (uint)App.IntConstants.Get(4008);
 					}
-					if (App.Holder070.Invoke(this, buffer, App.IntConstants.Get(4012), App.SingletonHolder23.Call(App.Holder125.Invoke(), App.StringConstants.Get(1701)), App.IntConstants.Get(4016), App.SingletonHolder37.Call(App.Holder125.Invoke(), App.StringConstants.Get(1701))) == 0)
+					if (this.memcmp(buffer, App.IntConstants.Get(4012), Encoding.ASCII.GetBytes(App.StringConstants.Get(1701)), App.IntConstants.Get(4016), Encoding.ASCII.GetByteCount(App.StringConstants.Get(1701))) == 0)
 					{
 						result = App.IntConstants.Get(4020);
 						App.ScsiState.LastStatus = (uint)App.IntConstants.Get(4024);
@@ -330,7 +330,7 @@ namespace TalraLor
 						App.ScsiState.ReverseCrcTable[App.IntConstants.Get(4036)] = (uint)App.IntConstants.Get(4040);
 					}
 				}
-				App.Holder035.Invoke(this);
+				this.Disconnect();
 			}
 			App.ScsiState.TransferState = (uint)App.IntConstants.Get(4044);
 			return result;
@@ -361,7 +361,7 @@ namespace TalraLor
 		{
 			this.passThrough.spt.Lun = cdb[App.IntConstants.Get(4124)];
 			this.passThrough.spt.CdbLength = (byte)cdbSize;
-			App.Holder141.Invoke(cdb, App.IntConstants.Get(4128), this.passThrough.spt.Cdb, App.IntConstants.Get(4132), cdbSize);
+			Array.Copy(cdb, App.IntConstants.Get(4128), this.passThrough.spt.Cdb, App.IntConstants.Get(4132), cdbSize);
 			return App.IntConstants.Get(4136);
 		}
 
@@ -397,35 +397,34 @@ namespace TalraLor
 			cdb[App.IntConstants.Get(4216)] = (byte)((int)blockAddress & App.IntConstants.Get(4220));
 			// The data buffer and CDB are written into passThrough before it is marshaled, so
 			// these calls must stay ahead of the copy. Their return values are not checked.
-			int setResult = App.SingletonHolder100.Invoke(this, readData, App.IntConstants.Get(4224), (int)lun);
-			int sendResult = App.Holder147.Invoke(this, cdb, (int)App.ByteArrayLength.GetLength(cdb));
-			uint inSize = (uint)App.SingletonHolderB.Invoke(App.SingletonHolder102.Invoke(typeof(_scsi_io_._SCSI_PASS_THROUGH_DIRECT_MODIFIED_).TypeHandle));
-			uint outSize = (uint)App.SingletonHolderB.Invoke(App.SingletonHolder102.Invoke(typeof(_scsi_io_._SCSI_PASS_THROUGH_DIRECT_MODIFIED_).TypeHandle));
+			int setResult = this.SetBufferData(readData, App.IntConstants.Get(4224), (int)lun);
+			int sendResult = this.SetBufferCDB(cdb, (int)App.ByteArrayLength.GetLength(cdb));
+			uint inSize = (uint)Marshal.SizeOf(typeof(_scsi_io_._SCSI_PASS_THROUGH_DIRECT_MODIFIED_));
+			uint outSize = (uint)Marshal.SizeOf(typeof(_scsi_io_._SCSI_PASS_THROUGH_DIRECT_MODIFIED_));
 			IntPtr inBuffer = IntPtr.Zero;
 			IntPtr outBuffer = IntPtr.Zero;
 			uint bytesReturned;
-			UIntPtr bytesReturnedPtr = default(UIntPtr);
-			App.Holder006.Invoke(ref bytesReturnedPtr, (void*)(&bytesReturned));
+			UIntPtr bytesReturnedPtr = new UIntPtr(&bytesReturned);
 			int result = App.IntConstants.Get(4228);
 			// Both buffers start as IntPtr.Zero and are released in finally, so a failed
 			// allocation still reaches the release calls.
 			try
 			{
-				inBuffer = App.SingletonHolder39.Invoke((int)inSize);
-				App.SingletonHolder59.Invoke(this.passThrough, inBuffer, App.IntConstants.Get(4232) != 0);
-				outBuffer = App.SingletonHolder39.Invoke((int)outSize);
-				if (App.SingletonHolder101.Invoke(App.ScsiState.DeviceHandle, (uint)App.IntConstants.Get(4236), inBuffer, inSize, outBuffer, outSize, bytesReturnedPtr, IntPtr.Zero))
+				inBuffer = Marshal.AllocHGlobal((int)inSize);
+				Marshal.StructureToPtr(this.passThrough, inBuffer, App.IntConstants.Get(4232) != 0);
+				outBuffer = Marshal.AllocHGlobal((int)outSize);
+				if (DeviceIoControl(App.ScsiState.DeviceHandle, (uint)App.IntConstants.Get(4236), inBuffer, inSize, outBuffer, outSize, bytesReturnedPtr, IntPtr.Zero))
 				{
 					// Only a successful call copies the returned block back into passThrough and
 					// changes the result from its failure value.
-					App.Holder132.Invoke(outBuffer, this.passThrough);
+					Marshal.PtrToStructure(outBuffer, this.passThrough);
 					result = App.IntConstants.Get(4240);
 				}
 			}
 			finally
 			{
-				App.SingletonHolder88.Invoke(inBuffer);
-				App.SingletonHolder88.Invoke(outBuffer);
+				Marshal.FreeHGlobal(inBuffer);
+				Marshal.FreeHGlobal(outBuffer);
 			}
 			return result;
 		}
@@ -458,31 +457,30 @@ namespace TalraLor
 			cdb[App.IntConstants.Get(4296)] = (byte)((int)(blockAddress >> App.IntConstants.Get(4300)) & App.IntConstants.Get(4304));
 			cdb[App.IntConstants.Get(4308)] = (byte)((int)(blockAddress >> App.IntConstants.Get(4312)) & App.IntConstants.Get(4316));
 			cdb[App.IntConstants.Get(4320)] = (byte)((int)blockAddress & App.IntConstants.Get(4324));
-			int setResult = App.SingletonHolder100.Invoke(this, writeData, App.IntConstants.Get(4328), (int)lun);
-			int sendResult = App.Holder147.Invoke(this, cdb, (int)App.ByteArrayLength.GetLength(cdb));
-			uint inSize = (uint)App.SingletonHolderB.Invoke(App.SingletonHolder102.Invoke(typeof(_scsi_io_._SCSI_PASS_THROUGH_DIRECT_MODIFIED_).TypeHandle));
-			uint outSize = (uint)App.SingletonHolderB.Invoke(App.SingletonHolder102.Invoke(typeof(_scsi_io_._SCSI_PASS_THROUGH_DIRECT_MODIFIED_).TypeHandle));
+			int setResult = this.SetBufferData(writeData, App.IntConstants.Get(4328), (int)lun);
+			int sendResult = this.SetBufferCDB(cdb, (int)App.ByteArrayLength.GetLength(cdb));
+			uint inSize = (uint)Marshal.SizeOf(typeof(_scsi_io_._SCSI_PASS_THROUGH_DIRECT_MODIFIED_));
+			uint outSize = (uint)Marshal.SizeOf(typeof(_scsi_io_._SCSI_PASS_THROUGH_DIRECT_MODIFIED_));
 			IntPtr inBuffer = IntPtr.Zero;
 			IntPtr outBuffer = IntPtr.Zero;
 			uint bytesReturned;
-			UIntPtr bytesReturnedPtr = default(UIntPtr);
-			App.Holder006.Invoke(ref bytesReturnedPtr, (void*)(&bytesReturned));
+			UIntPtr bytesReturnedPtr = new UIntPtr(&bytesReturned);
 			int result = App.IntConstants.Get(4332);
 			try
 			{
-				inBuffer = App.SingletonHolder39.Invoke((int)inSize);
-				App.SingletonHolder59.Invoke(this.passThrough, inBuffer, App.IntConstants.Get(4336) != 0);
-				outBuffer = App.SingletonHolder39.Invoke((int)outSize);
-				if (App.SingletonHolder101.Invoke(App.ScsiState.DeviceHandle, (uint)App.IntConstants.Get(4340), inBuffer, inSize, outBuffer, outSize, bytesReturnedPtr, IntPtr.Zero))
+				inBuffer = Marshal.AllocHGlobal((int)inSize);
+				Marshal.StructureToPtr(this.passThrough, inBuffer, App.IntConstants.Get(4336) != 0);
+				outBuffer = Marshal.AllocHGlobal((int)outSize);
+				if (DeviceIoControl(App.ScsiState.DeviceHandle, (uint)App.IntConstants.Get(4340), inBuffer, inSize, outBuffer, outSize, bytesReturnedPtr, IntPtr.Zero))
 				{
-					App.Holder132.Invoke(outBuffer, this.passThrough);
+					Marshal.PtrToStructure(outBuffer, this.passThrough);
 					result = App.IntConstants.Get(4344);
 				}
 			}
 			finally
 			{
-				App.SingletonHolder88.Invoke(inBuffer);
-				App.SingletonHolder88.Invoke(outBuffer);
+				Marshal.FreeHGlobal(inBuffer);
+				Marshal.FreeHGlobal(outBuffer);
 			}
 			return result;
 		}
@@ -539,14 +537,8 @@ namespace TalraLor
 
 		public void test()
 		{
-			object syncRoot;
-			App.Holder052.Invoke(syncRoot = App.ScsiState.SyncRoot);
-			try
+			lock (App.ScsiState.SyncRoot)
 			{
-			}
-			finally
-			{
-				App.Holder056.Invoke(syncRoot);
 			}
 		}
 	}

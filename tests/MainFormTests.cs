@@ -48,12 +48,12 @@ namespace Tests
                 Assert.False(form.Controls["button_Write"].Enabled);
 
                 // Device 1's column of the second row.
-                string header = "1 B " + StringDecoder.Get(1810);
-                string line = header.PadRight(16) + " Alpha  Beta" + StringDecoder.Get(1803);
+                string header = "1 B " + StringConstants.Get(1810);
+                string line = header.PadRight(16) + " Alpha  Beta" + StringConstants.Get(1803);
                 device.Write(0x6000, Encoding.ASCII.GetBytes(line.PadRight(512)));
                 Click(form, "button_Read");
-                Assert.Equal("Alpha" + StringDecoder.Get(1886) + "BetaB", form.Controls["label_Title"].Text);
-                Assert.Equal("Alpha" + StringDecoder.Get(1883) + "Beta", form.Controls["textBox_Body"].Text);
+                Assert.Equal("Alpha" + StringConstants.Get(1886) + "BetaB", form.Controls["label_Title"].Text);
+                Assert.Equal("Alpha" + StringConstants.Get(1883) + "Beta", form.Controls["textBox_Body"].Text);
                 Assert.Equal("B", form.reader.Mode);
                 Assert.Equal(0x20000u, form.reader.ReadOffset);
                 Assert.Equal(0x28000u, form.reader.WriteOffset);
@@ -75,7 +75,7 @@ namespace Tests
                 form.reader.WriteOffset = 0x28000;
                 form.WriteFile(file);
                 Assert.Equal(50, ((ProgressBar)form.Controls["progressBar_Write"]).Value);
-                Assert.Equal("50" + StringTable.Get(1631), form.Controls["label_Progress"].Text);
+                Assert.Equal("50" + StringConstants.Get(1631), form.Controls["label_Progress"].Text);
             }
             Array.Resize(ref data, 1024);
             Assert.Equal(data, device.Read(0x28000, 1024));
@@ -87,9 +87,9 @@ namespace Tests
         {
             SaveFileReader reader = new SaveFileReader();
             reader.ParseHeader(new[] { "1" });
-            Assert.Equal(StringDecoder.Get(1817), reader.Mode);
+            Assert.Equal(StringConstants.Get(1817), reader.Mode);
             reader.ParseHeader(new[] { "2", "B" });
-            Assert.Equal(StringDecoder.Get(1817), reader.Mode);
+            Assert.Equal(StringConstants.Get(1817), reader.Mode);
             reader.ParseHeader(new[] { "1", "Cx" });
             Assert.Equal("C", reader.Mode);
         }
@@ -98,21 +98,21 @@ namespace Tests
         public void ParseSegmentsJoinsTheWordsAndAppendsModeToTheTitle()
         {
             SaveFileReader reader = new SaveFileReader();
-            reader.Mode = StringDecoder.Get(1817);
-            reader.ParseSegments("  One" + StringDecoder.Get(1803) + " ");
+            reader.Mode = StringConstants.Get(1817);
+            reader.ParseSegments("  One" + StringConstants.Get(1803) + " ");
             Assert.Equal("One", reader.Body);
             Assert.Equal("One", reader.Title);
 
             reader.Mode = "B";
             reader.ParseSegments("a b c");
-            string separator = StringDecoder.Get(1883);
+            string separator = StringConstants.Get(1883);
             Assert.Equal("a" + separator + "b" + separator + "c", reader.Body);
-            separator = StringDecoder.Get(1886);
+            separator = StringConstants.Get(1886);
             Assert.Equal("a" + separator + "b" + separator + "cB", reader.Title);
 
-            reader.ParseSegments(StringDecoder.Get(1820));
-            Assert.Equal(StringDecoder.Get(1847), reader.Title);
-            Assert.Equal(StringDecoder.Get(1862), reader.Body);
+            reader.ParseSegments(StringConstants.Get(1820));
+            Assert.Equal(StringConstants.Get(1847), reader.Title);
+            Assert.Equal(StringConstants.Get(1862), reader.Body);
         }
     }
 }

@@ -15,16 +15,16 @@ namespace App
 		public static extern int GetLogicalDriveStrings(uint bufferLength, byte[] buffer);
 		public TalraLor._scsi_io_ ScsiIo = new TalraLor._scsi_io_();
 		[MarshalAs(UnmanagedType.ByValArray, SizeConst = 4096)]
-		public byte[] DataBuffer = ByteArrayFactory.Create(CommandLine.GetInt(3660));
-		private byte[] chunkBuffer0 = ByteArrayFactory.Create(CommandLine.GetInt(3664));
-		private byte[] chunkBuffer1 = ByteArrayFactory.Create(CommandLine.GetInt(3668));
-		private byte[] chunkBuffer2 = ByteArrayFactory.Create(CommandLine.GetInt(3672));
-		private byte[] chunkBuffer3 = ByteArrayFactory.Create(CommandLine.GetInt(3676));
-		private byte[] chunkBuffer4 = ByteArrayFactory.Create(CommandLine.GetInt(3680));
-		private byte[] chunkBuffer5 = ByteArrayFactory.Create(CommandLine.GetInt(3684));
-		private byte[] chunkBuffer6 = ByteArrayFactory.Create(CommandLine.GetInt(3688));
-		private byte[] chunkBuffer7 = ByteArrayFactory.Create(CommandLine.GetInt(3692));
-		private byte[] chunkBuffer8 = ByteArrayFactory.Create(CommandLine.GetInt(3696));
+		public byte[] DataBuffer = new byte[IntConstants.Get(3660)];
+		private byte[] chunkBuffer0 = new byte[IntConstants.Get(3664)];
+		private byte[] chunkBuffer1 = new byte[IntConstants.Get(3668)];
+		private byte[] chunkBuffer2 = new byte[IntConstants.Get(3672)];
+		private byte[] chunkBuffer3 = new byte[IntConstants.Get(3676)];
+		private byte[] chunkBuffer4 = new byte[IntConstants.Get(3680)];
+		private byte[] chunkBuffer5 = new byte[IntConstants.Get(3684)];
+		private byte[] chunkBuffer6 = new byte[IntConstants.Get(3688)];
+		private byte[] chunkBuffer7 = new byte[IntConstants.Get(3692)];
+		private byte[] chunkBuffer8 = new byte[IntConstants.Get(3696)];
 		/// <summary>
 		/// Splits the drive-string buffer into names and counts entries up to the first empty one;
 		/// the result also replaces ScsiState.DriveCount, which ScanForDrive uses as its loop
@@ -32,31 +32,31 @@ namespace App
 		/// </summary>
 		public int GetDriveNameCount()
 		{
-			byte[] array = ByteArrayFactory.Create(CommandLine.GetInt(3340));
-			int length = GetLogicalDriveStrings((uint)CommandLine.GetInt(3344), array);
+			byte[] array = new byte[IntConstants.Get(3340)];
+			int length = GetLogicalDriveStrings((uint)IntConstants.Get(3344), array);
 			string text = Encoding.ASCII.GetString(array);
 			string value = text;
-			char[] separator = CharArrayFactory.Create(CommandLine.GetInt(3348));
+			char[] separator = new char[IntConstants.Get(3348)];
 			ScsiState.DriveNames = value.Split(separator);
-			ScsiState.DriveCount = (uint)CommandLine.GetInt(3352);
-			int num = CommandLine.GetInt(3356);
-			while (num < CommandLine.GetInt(3368))
+			ScsiState.DriveCount = (uint)IntConstants.Get(3352);
+			int num = IntConstants.Get(3356);
+			while (num < IntConstants.Get(3368))
 			{
 				// An empty name ends the list, so names after a gap are never counted.
 				if (ScsiState.DriveNames[num] == "")
 				{
 					break;
 				}
-				ScsiState.DriveCount += (uint)CommandLine.GetInt(3360);
-				num += CommandLine.GetInt(3364);
+				ScsiState.DriveCount += (uint)IntConstants.Get(3360);
+				num += IntConstants.Get(3364);
 			}
 			return (int)ScsiState.DriveCount;
 		}
 		public int ResetScsiDevice()
 		{
-			ScsiState.WaitTimeout = (uint)CommandLine.GetInt(3372);
+			ScsiState.WaitTimeout = (uint)IntConstants.Get(3372);
 			this.ScsiIo.Disconnect();
-			return CommandLine.GetInt(3376);
+			return IntConstants.Get(3376);
 		}
 		/// <summary>
 		/// Repeats a full drive scan until a drive passes both checks or WaitTimeout reaches zero;
@@ -65,14 +65,14 @@ namespace App
 		public int ScanForDrive()
 		{
 			int openResult = this.ScsiIo.ConnectionListInit();
-			ScsiState.WaitTimeout = (uint)CommandLine.GetInt(3380);
+			ScsiState.WaitTimeout = (uint)IntConstants.Get(3380);
 			do
 			{
 				int driveNameCount = this.GetDriveNameCount();
-				uint num = (uint)CommandLine.GetInt(3384);
+				uint num = (uint)IntConstants.Get(3384);
 				while (num < ScsiState.DriveCount)
 				{
-					if (this.ScsiIo.PreConnectionCheck(num) < CommandLine.GetInt(3388))
+					if (this.ScsiIo.PreConnectionCheck(num) < IntConstants.Get(3388))
 					{
 						if (this.ScsiIo.ConnectionCheck(num) != 0)
 						{
@@ -82,19 +82,19 @@ namespace App
 							this.ScsiIo.SetConnectionDevice(ScsiState.DeviceIndex);
 							// Polls the device handle, pausing between attempts, until the
 							// condition clears; there is no attempt limit here.
-							while (ScsiState.DeviceHandle == new IntPtr(CommandLine.GetInt(3396)))
+							while (ScsiState.DeviceHandle == new IntPtr(IntConstants.Get(3396)))
 							{
-								DateTime dateTime = ComputeDeadline(CommandLine.GetInt(3392));
+								DateTime dateTime = ComputeDeadline(IntConstants.Get(3392));
 								int retryResult = this.ScsiIo.Connect();
 							}
-							return CommandLine.GetInt(3400);
+							return IntConstants.Get(3400);
 						}
 					}
-					num += (uint)CommandLine.GetInt(3404);
+					num += (uint)IntConstants.Get(3404);
 				}
 			}
 			while (ScsiState.WaitTimeout != 0u);
-			return CommandLine.GetInt(3408);
+			return IntConstants.Get(3408);
 		}
 		/// <summary>
 		/// The buffer is filled with fillValue first, so bytes the read does not overwrite keep
@@ -103,12 +103,12 @@ namespace App
 		/// </summary>
 		public byte[] ReadScsiData(byte fillValue, uint target, uint address, uint length)
 		{
-			ByteArrays.Fill(this.DataBuffer, fillValue, (int)ByteArrayLength.GetLength(this.DataBuffer));
+			ByteArrays.Fill(this.DataBuffer, fillValue, this.DataBuffer.Length);
 			// TransferState is set before and after the call so other code can tell a transfer is
 			// in progress.
-			ScsiState.TransferState = (uint)CommandLine.GetInt(3412);
+			ScsiState.TransferState = (uint)IntConstants.Get(3412);
 			int readResult = this.ScsiIo.ReadSCSI_Data(this.DataBuffer, target, address, length);
-			ScsiState.TransferState = (uint)CommandLine.GetInt(3416);
+			ScsiState.TransferState = (uint)IntConstants.Get(3416);
 			return this.DataBuffer;
 		}
 		/// <summary>
@@ -118,7 +118,7 @@ namespace App
 		public static DateTime ComputeDeadline(int delay)
 		{
 			DateTime dateTime = DateTime.Now;
-			TimeSpan ts = new TimeSpan(CommandLine.GetInt(3420), CommandLine.GetInt(3424), CommandLine.GetInt(3428), CommandLine.GetInt(3432), delay);
+			TimeSpan ts = new TimeSpan(IntConstants.Get(3420), IntConstants.Get(3424), IntConstants.Get(3428), IntConstants.Get(3432), delay);
 			DateTime dateTime2 = dateTime.Add(ts);
 			while (dateTime2 > dateTime)
 			{
@@ -129,9 +129,9 @@ namespace App
 		}
 		public int SendScsiCommand(byte[] data, uint target, uint address, uint length)
 		{
-			ScsiState.TransferState = (uint)CommandLine.GetInt(3436);
+			ScsiState.TransferState = (uint)IntConstants.Get(3436);
 			int result = this.ScsiIo.WriteSCSI_Data(data, target, address, length);
-			ScsiState.TransferState = (uint)CommandLine.GetInt(3440);
+			ScsiState.TransferState = (uint)IntConstants.Get(3440);
 			return result;
 		}
 		/// <summary>
@@ -142,57 +142,57 @@ namespace App
 		/// </summary>
 		public int DeinterleaveBuffers(byte[] source, uint target, uint baseAddress, uint chunkSize, uint totalLength)
 		{
-			uint num = (uint)CommandLine.GetInt(3444);
-			int result = CommandLine.GetInt(3448);
-			ScsiState.TransferState = (uint)CommandLine.GetInt(3452);
-			uint num2 = (uint)CommandLine.GetInt(3456);
+			uint num = (uint)IntConstants.Get(3444);
+			int result = IntConstants.Get(3448);
+			ScsiState.TransferState = (uint)IntConstants.Get(3452);
+			uint num2 = (uint)IntConstants.Get(3456);
 			while (num2 < totalLength)
 			{
 				uint num3 = num2;
 				while (num3 < num2 + chunkSize)
 				{
-					if ((int)chunkSize == CommandLine.GetInt(3460))
+					if ((int)chunkSize == IntConstants.Get(3460))
 					{
 						byte[] array = this.chunkBuffer0;
 						uint index = num;
-						num = index + (uint)CommandLine.GetInt(3464);
+						num = index + (uint)IntConstants.Get(3464);
 						array[index] = source[num3];
 					}
-					else if ((int)chunkSize == CommandLine.GetInt(3468))
+					else if ((int)chunkSize == IntConstants.Get(3468))
 					{
 						byte[] array2 = this.chunkBuffer1;
 						uint index2 = num;
-						num = index2 + (uint)CommandLine.GetInt(3472);
+						num = index2 + (uint)IntConstants.Get(3472);
 						array2[index2] = source[num3];
 					}
-					else if ((int)chunkSize == CommandLine.GetInt(3476))
+					else if ((int)chunkSize == IntConstants.Get(3476))
 					{
 						byte[] array3 = this.chunkBuffer2;
 						uint index3 = num;
-						num = index3 + (uint)CommandLine.GetInt(3480);
+						num = index3 + (uint)IntConstants.Get(3480);
 						array3[index3] = source[num3];
 					}
 					else
 					{
 						byte[] array4 = this.chunkBuffer3;
 						uint index4 = num;
-						num = index4 + (uint)CommandLine.GetInt(3484);
+						num = index4 + (uint)IntConstants.Get(3484);
 						array4[index4] = source[num3];
 					}
-					num3 += (uint)CommandLine.GetInt(3488);
+					num3 += (uint)IntConstants.Get(3488);
 				}
 				// The fill index restarts for every chunk so each write sends the buffer from its
 				// start.
-				num = (uint)CommandLine.GetInt(3492);
-				if ((int)chunkSize == CommandLine.GetInt(3496))
+				num = (uint)IntConstants.Get(3492);
+				if ((int)chunkSize == IntConstants.Get(3496))
 				{
 					int writeResult1 = this.ScsiIo.WriteSCSI_Data(this.chunkBuffer0, target, num2 + baseAddress, chunkSize);
 				}
-				else if ((int)chunkSize == CommandLine.GetInt(3500))
+				else if ((int)chunkSize == IntConstants.Get(3500))
 				{
 					int writeResult2 = this.ScsiIo.WriteSCSI_Data(this.chunkBuffer1, target, num2 + baseAddress, chunkSize);
 				}
-				else if ((int)chunkSize == CommandLine.GetInt(3504))
+				else if ((int)chunkSize == IntConstants.Get(3504))
 				{
 					int writeResult4 = this.ScsiIo.WriteSCSI_Data(this.chunkBuffer2, target, num2 + baseAddress, chunkSize);
 				}
@@ -202,7 +202,7 @@ namespace App
 				}
 				num2 += chunkSize;
 			}
-			ScsiState.TransferState = (uint)CommandLine.GetInt(3508);
+			ScsiState.TransferState = (uint)IntConstants.Get(3508);
 			return result;
 		}
 		/// <summary>
@@ -212,36 +212,36 @@ namespace App
 		/// </summary>
 		public int CopyWithProgress(byte[] source, uint target, uint baseAddress, uint chunkSize, uint totalLength, System.Windows.Forms.ProgressBar progressBar, System.Windows.Forms.Label statusLabel)
 		{
-			uint num = (uint)CommandLine.GetInt(3512);
-			int result = CommandLine.GetInt(3516);
-			ScsiState.TransferState = (uint)CommandLine.GetInt(3520);
-			progressBar.Value = CommandLine.GetInt(3524);
-			uint num2 = (uint)CommandLine.GetInt(3528);
+			uint num = (uint)IntConstants.Get(3512);
+			int result = IntConstants.Get(3516);
+			ScsiState.TransferState = (uint)IntConstants.Get(3520);
+			progressBar.Value = IntConstants.Get(3524);
+			uint num2 = (uint)IntConstants.Get(3528);
 			while (num2 < totalLength)
 			{
 				// Progress is scaled from the current offset over totalLength, in 64 bits so that
 				// large offsets do not overflow before the division.
-				progressBar.Value = (int)((ulong)num2 * (uint)CommandLine.GetInt(3532) / totalLength);
+				progressBar.Value = (int)((ulong)num2 * (uint)IntConstants.Get(3532) / totalLength);
 				System.Windows.Forms.Label label = statusLabel;
 				int progressValue = progressBar.Value;
-				label.Text = progressValue.ToString() + StringTable.Get(1631);
+				label.Text = progressValue.ToString() + StringConstants.Get(1631);
 				uint num3 = num2;
 				while (num3 < num2 + chunkSize)
 				{
 					byte[] array = this.chunkBuffer3;
 					uint index = num;
-					num = index + (uint)CommandLine.GetInt(3536);
+					num = index + (uint)IntConstants.Get(3536);
 					array[index] = source[num3];
-					num3 += (uint)CommandLine.GetInt(3540);
+					num3 += (uint)IntConstants.Get(3540);
 				}
-				num = (uint)CommandLine.GetInt(3544);
-				int firstWriteResult = this.ScsiIo.WriteSCSI_Data(this.chunkBuffer3, target, num2 + baseAddress + (uint)CommandLine.GetInt(3548), chunkSize);
-				DateTime dateTime = ComputeDeadline(CommandLine.GetInt(3552));
+				num = (uint)IntConstants.Get(3544);
+				int firstWriteResult = this.ScsiIo.WriteSCSI_Data(this.chunkBuffer3, target, num2 + baseAddress + (uint)IntConstants.Get(3548), chunkSize);
+				DateTime dateTime = ComputeDeadline(IntConstants.Get(3552));
 				int secondWriteResult = this.ScsiIo.WriteSCSI_Data(this.chunkBuffer3, target, num2 + baseAddress, chunkSize);
-				DateTime dateTime2 = ComputeDeadline(CommandLine.GetInt(3556));
+				DateTime dateTime2 = ComputeDeadline(IntConstants.Get(3556));
 				num2 += chunkSize;
 			}
-			ScsiState.TransferState = (uint)CommandLine.GetInt(3560);
+			ScsiState.TransferState = (uint)IntConstants.Get(3560);
 			return result;
 		}
 		public uint GetLastStatus()

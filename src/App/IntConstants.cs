@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace App
 {
 	/// <summary>
-	/// The one table of int constants, keyed by byte offset. CommandLine hands on to it.
+	/// The one table of int constants, keyed by byte offset.
 	/// </summary>
 	internal static class IntConstants
 	{

@@ -125,36 +125,36 @@ namespace App {
         /// </summary>
         public bool HasEntry(DriveScanner scanner, uint source)
         {
-            if (this.ReadValue(scanner, source) == StringDecoder.Get(1776))
+            if (this.ReadValue(scanner, source) == StringConstants.Get(1776))
             {
-                return CommandLine.GetValue(4916) != 0;
+                return IntConstants.Get(4916) != 0;
             }
 
-            return CommandLine.GetValue(4920) != 0;
+            return IntConstants.Get(4920) != 0;
         }
 
         public string ReadValue(DriveScanner scanner, uint source)
         {
-            byte[] data = ByteArrayFactory.Create(CommandLine.GetValue(4924));
-            int count = this.Table.Length / CommandLine.GetValue(4928);
+            byte[] data = new byte[IntConstants.Get(4924)];
+            int count = this.Table.Length / IntConstants.Get(4928);
             string text = string.Empty;
             // Walks the rows of Table, and the first row whose sectors decode to a valid line
             // wins. Later rows are never read once a match is found.
-            for (int i = CommandLine.GetValue(4932); i < count; i += CommandLine.GetValue(5020))
+            for (int i = IntConstants.Get(4932); i < count; i += IntConstants.Get(5020))
             {
                 // The source value only selects which set of command arguments is sent to the
                 // drive. Every branch reads the sector address from the same Table row.
-                if (source == CommandLine.GetValue(4936))
+                if (source == IntConstants.Get(4936))
                 {
-                    data = scanner.ReadScsiData((byte)CommandLine.GetValue(4940), (uint)CommandLine.GetValue(4944), this.Table[i, CommandLine.GetValue(4948)], (uint)CommandLine.GetValue(4952));
+                    data = scanner.ReadScsiData((byte)IntConstants.Get(4940), (uint)IntConstants.Get(4944), this.Table[i, IntConstants.Get(4948)], (uint)IntConstants.Get(4952));
                 }
-                else if (source == CommandLine.GetValue(4956))
+                else if (source == IntConstants.Get(4956))
                 {
-                    data = scanner.ReadScsiData((byte)CommandLine.GetValue(4960), (uint)CommandLine.GetValue(4964), this.Table[i, CommandLine.GetValue(4968)], (uint)CommandLine.GetValue(4972));
+                    data = scanner.ReadScsiData((byte)IntConstants.Get(4960), (uint)IntConstants.Get(4964), this.Table[i, IntConstants.Get(4968)], (uint)IntConstants.Get(4972));
                 }
                 else
                 {
-                    data = scanner.ReadScsiData((byte)CommandLine.GetValue(4976), (uint)CommandLine.GetValue(4980), this.Table[i, CommandLine.GetValue(4984)], (uint)CommandLine.GetValue(4988));
+                    data = scanner.ReadScsiData((byte)IntConstants.Get(4976), (uint)IntConstants.Get(4980), this.Table[i, IntConstants.Get(4984)], (uint)IntConstants.Get(4988));
                 }
 
                 // Each read replaces data and text, so a row that fails IsValidLine leaves nothing
@@ -162,24 +162,24 @@ namespace App {
                 text = Encoding.ASCII.GetString(data);
                 if (this.IsValidLine(text))
                 {
-                    this.ValueBytes = Encoding.UTF8.GetBytes(text.Substring(CommandLine.GetValue(4992)));
-                    string value = text.Substring(CommandLine.GetValue(4996));
+                    this.ValueBytes = Encoding.UTF8.GetBytes(text.Substring(IntConstants.Get(4992)));
+                    string value = text.Substring(IntConstants.Get(4996));
                     // The header parts must be parsed before ParseSegments runs, because
                     // ParseSegments reads Mode to build Title.
-                    string[] parts = text.Substring(CommandLine.GetValue(5000), CommandLine.GetValue(5004)).Split((char[])null, (System.StringSplitOptions)CommandLine.GetValue(5008));
+                    string[] parts = text.Substring(IntConstants.Get(5000), IntConstants.Get(5004)).Split((char[])null, (System.StringSplitOptions)IntConstants.Get(5008));
                     this.ParseHeader(parts);
                     this.ParseSegments(value);
                     // The offsets are recorded only on a match and taken from the matching Table
                     // row. On a miss they keep whatever values they had from before.
-                    this.ReadOffset = this.Table[i, CommandLine.GetValue(5012)];
-                    this.WriteOffset = this.Table[i, CommandLine.GetValue(5016)];
+                    this.ReadOffset = this.Table[i, IntConstants.Get(5012)];
+                    this.WriteOffset = this.Table[i, IntConstants.Get(5016)];
                     return value;
                 }
             }
 
             // The same string is returned when no row matches, so HasEntry can tell a hit from a
             // miss. A real entry equal to this string would count as a miss.
-            return StringDecoder.Get(1776);
+            return StringConstants.Get(1776);
         }
 
         /// <summary>
@@ -188,40 +188,40 @@ namespace App {
         /// </summary>
         public bool IsValidLine(string line)
         {
-            if (line.Contains(StringDecoder.Get(1803)))
+            if (line.Contains(StringConstants.Get(1803)))
             {
-                if (line.Contains(StringDecoder.Get(1810)))
+                if (line.Contains(StringConstants.Get(1810)))
                 {
-                    return CommandLine.GetValue(5024) != 0;
+                    return IntConstants.Get(5024) != 0;
                 }
             }
 
-            return CommandLine.GetValue(5028) != 0;
+            return IntConstants.Get(5028) != 0;
         }
 
         public void ParseHeader(string[] parts)
         {
             // valid starts false and becomes true only when there are enough parts and the tested
             // part converts to the expected value. Otherwise Mode gets the fallback string.
-            bool valid = (byte)CommandLine.GetValue(5032) != 0;
+            bool valid = (byte)IntConstants.Get(5032) != 0;
 
             // The length is checked before any part is indexed, so a short array falls back
             // instead of throwing.
-            if (StringArrayLength.GetLength(parts) >= CommandLine.GetValue(5036))
+            if (parts.Length >= IntConstants.Get(5036))
             {
-                if (Convert.ToInt32(parts[CommandLine.GetValue(5040)]) == CommandLine.GetValue(5044))
+                if (Convert.ToInt32(parts[IntConstants.Get(5040)]) == IntConstants.Get(5044))
                 {
-                    valid = (byte)CommandLine.GetValue(5048) != 0;
+                    valid = (byte)IntConstants.Get(5048) != 0;
                 }
             }
 
             if (valid)
             {
-                this.Mode = parts[CommandLine.GetValue(5052)].Substring(CommandLine.GetValue(5056), CommandLine.GetValue(5060));
+                this.Mode = parts[IntConstants.Get(5052)].Substring(IntConstants.Get(5056), IntConstants.Get(5060));
             }
             else
             {
-                this.Mode = StringDecoder.Get(1817);
+                this.Mode = StringConstants.Get(1817);
             }
         }
 
@@ -229,49 +229,49 @@ namespace App {
         {
             // A value equal to this string gets fixed Title and Body strings, and the split below
             // is skipped.
-            if (text == StringDecoder.Get(1820))
+            if (text == StringConstants.Get(1820))
             {
-                this.Title = StringDecoder.Get(1847);
-                this.Body = StringDecoder.Get(1862);
+                this.Title = StringConstants.Get(1847);
+                this.Body = StringConstants.Get(1862);
             }
             else
             {
-                string[] segments = text.Split((char[])null, (System.StringSplitOptions)CommandLine.GetValue(5064));
+                string[] segments = text.Split((char[])null, (System.StringSplitOptions)IntConstants.Get(5064));
                 this.Body = string.Empty;
 
                 // With more segments than the threshold, the segments are joined from the start
                 // index onward, with a separator between them but none after the last. Otherwise a
                 // single segment is taken.
-                if (StringArrayLength.GetLength(segments) > CommandLine.GetValue(5068))
+                if (segments.Length > IntConstants.Get(5068))
                 {
-                    int index = CommandLine.GetValue(5072);
-                    while (index < StringArrayLength.GetLength(segments))
+                    int index = IntConstants.Get(5072);
+                    while (index < segments.Length)
                     {
                         this.Body += segments[index];
-                        if ((index + CommandLine.GetValue(5076)) != StringArrayLength.GetLength(segments))
+                        if ((index + IntConstants.Get(5076)) != segments.Length)
                         {
-                            this.Body += StringDecoder.Get(1883);
+                            this.Body += StringConstants.Get(1883);
                         }
 
-                        index += CommandLine.GetValue(5080);
+                        index += IntConstants.Get(5080);
                     }
                 }
                 else
                 {
-                    this.Body = segments[CommandLine.GetValue(5084)];
+                    this.Body = segments[IntConstants.Get(5084)];
                 }
 
-                this.Body = this.Body.Replace(StringDecoder.Get(1803), string.Empty);
+                this.Body = this.Body.Replace(StringConstants.Get(1803), string.Empty);
 
                 // When Mode holds the fallback set by ParseHeader, the title is the cleaned body
                 // alone. Otherwise Mode is appended to it.
-                if (this.Mode == StringDecoder.Get(1817))
+                if (this.Mode == StringConstants.Get(1817))
                 {
-                    this.Title = this.Body.Replace(StringDecoder.Get(1883), StringDecoder.Get(1886)).Replace(StringDecoder.Get(1803), string.Empty);
+                    this.Title = this.Body.Replace(StringConstants.Get(1883), StringConstants.Get(1886)).Replace(StringConstants.Get(1803), string.Empty);
                 }
                 else
                 {
-                    this.Title = this.Body.Replace(StringDecoder.Get(1883), StringDecoder.Get(1886)).Replace(StringDecoder.Get(1803), string.Empty) + this.Mode;
+                    this.Title = this.Body.Replace(StringConstants.Get(1883), StringConstants.Get(1886)).Replace(StringConstants.Get(1803), string.Empty) + this.Mode;
                 }
             }
         }

@@ -42,26 +42,26 @@ namespace App {
         {
             string text = line;
             string[] fields;
-            char[] separators = CharArrayFactory.Create(CommandLine.GetValue(5096));
+            char[] separators = new char[IntConstants.Get(5096)];
 
             // The separator array is built one element at a time from configured values before
             // splitting.
-            separators[CommandLine.GetValue(5100)] = (char)CommandLine.GetValue(5104);
+            separators[IntConstants.Get(5100)] = (char)IntConstants.Get(5104);
             fields = text.Split(separators);
             try
             {
-                this.Name = fields[CommandLine.GetValue(5108)];
-                this.Code = fields[CommandLine.GetValue(5112)];
-                this.Region = fields[CommandLine.GetValue(5116)];
-                this.Category = fields[CommandLine.GetValue(5120)];
-                this.Grade = fields[CommandLine.GetValue(5124)];
-                this.Note = fields[CommandLine.GetValue(5128)];
-                this.Remark = fields[CommandLine.GetValue(5132)];
-                this.IsValid = CommandLine.GetValue(5136) != 0;
+                this.Name = fields[IntConstants.Get(5108)];
+                this.Code = fields[IntConstants.Get(5112)];
+                this.Region = fields[IntConstants.Get(5116)];
+                this.Category = fields[IntConstants.Get(5120)];
+                this.Grade = fields[IntConstants.Get(5124)];
+                this.Note = fields[IntConstants.Get(5128)];
+                this.Remark = fields[IntConstants.Get(5132)];
+                this.IsValid = IntConstants.Get(5136) != 0;
             }
             catch
             {
-                this.IsValid = CommandLine.GetValue(5140) != 0;
+                this.IsValid = IntConstants.Get(5140) != 0;
             }
         }
     }

@@ -28,15 +28,15 @@ namespace App
 		public static uint WaitTimeout;
 		public static uint TransferState;
 		/// <summary>
-		/// Both tables are allocated at start-up with sizes from CommandLine and are filled
+		/// Both tables are allocated at start-up with sizes from IntConstants and are filled
 		/// elsewhere before use.
 		/// </summary>
-		public static uint[] CrcTable = UIntArrayFactory.Create(CommandLine.GetInt(3700));
-		public static uint[] ReverseCrcTable = UIntArrayFactory.Create(CommandLine.GetInt(3704));
+		public static uint[] CrcTable = new uint[IntConstants.Get(3700)];
+		public static uint[] ReverseCrcTable = new uint[IntConstants.Get(3704)];
 		/// <summary>
 		/// Shared lock object for code that touches these fields across threads.
 		/// </summary>
 		public static object SyncRoot = new object();
-		public static byte[] ScratchBuffer = ByteArrayFactory.Create(CommandLine.GetInt(3708));
+		public static byte[] ScratchBuffer = new byte[IntConstants.Get(3708)];
 	}
 }

@@ -17,8 +17,8 @@ namespace App
         {
             Initializer.Initialize();
             Application.EnableVisualStyles();
-            // Passes true when the first command-line value is nonzero.
-            Application.SetCompatibleTextRenderingDefault(CommandLine.GetValue(0) != 0);
+            // Passes true when the constant at offset 0 is nonzero.
+            Application.SetCompatibleTextRenderingDefault(IntConstants.Get(0) != 0);
             Application.Run(new TalraLor.MainForm());
         }
     }

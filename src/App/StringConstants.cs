@@ -11,20 +11,4 @@ namespace App
 			return "str" + id;
 		}
 	}
-
-	internal static class StringTable
-	{
-		public static string Get(int id)
-		{
-			return StringConstants.Get(id);
-		}
-	}
-
-	internal static class StringDecoder
-	{
-		public static string Get(int id)
-		{
-			return StringConstants.Get(id);
-		}
-	}
 }

@@ -40,7 +40,7 @@ namespace TalraLor
 
 			public _SCSI_PASS_THROUGH_DIRECT_()
 			{
-				this.Cdb = App.ByteArrayFactory.Create(App.IntConstants.Get(4392));
+				this.Cdb = new byte[App.IntConstants.Get(4392)];
 			}
 		}
 	}

@@ -21,7 +21,7 @@ namespace TalraLor
 			/// to marshal.
 			/// </summary>
 			[MarshalAs(UnmanagedType.ByValArray, SizeConst = 128)]
-			public byte[] ucSenseBuf = App.ByteArrayFactory.Create(App.IntConstants.Get(4444));
+			public byte[] ucSenseBuf = new byte[App.IntConstants.Get(4444)];
 
 			public _SCSI_PASS_THROUGH_DIRECT_MODIFIED_()
 			{
@@ -41,10 +41,10 @@ namespace TalraLor
 				this.spt.TargetId = (byte)App.IntConstants.Get(4416);
 				this.spt.DataBuffer = IntPtr.Zero.ToPointer();
 				this.spt.SenseInfoOffset = (uint)App.IntConstants.Get(4420);
-				App.ByteArrays.Fill(this.spt.Cdb, App.IntConstants.Get(4424), (int)App.ByteArrayLength.GetLength(this.spt.Cdb));
+				App.ByteArrays.Fill(this.spt.Cdb, App.IntConstants.Get(4424), this.spt.Cdb.Length);
 				this.spt.CdbLength = (byte)App.IntConstants.Get(4428);
 				this.Filler = (uint)App.IntConstants.Get(4432);
-				App.ByteArrays.Fill(this.ucSenseBuf, App.IntConstants.Get(4436), (int)App.ByteArrayLength.GetLength(this.ucSenseBuf));
+				App.ByteArrays.Fill(this.ucSenseBuf, App.IntConstants.Get(4436), this.ucSenseBuf.Length);
 			}
 
 			/// <summary>
@@ -56,7 +56,7 @@ namespace TalraLor
 				uint size = (uint)App.IntConstants.Get(4440);
 				size += (uint)Marshal.SizeOf(typeof(_scsi_io_._SCSI_PASS_THROUGH_DIRECT_));
 				size += (uint)Marshal.SizeOf(this.Filler);
-				return size + (uint)(int)App.ByteArrayLength.GetLength(this.ucSenseBuf);
+				return size + (uint)this.ucSenseBuf.Length;
 			}
 		}
 	}

@@ -303,7 +303,7 @@ namespace TalraLor
 		/// </summary>
 		public int ConnectionCheck(uint deviceNumber)
 		{
-			byte[] buffer = App.ByteArrayFactory.Create((int)((uint)App.IntConstants.Get(3952)));
+			byte[] buffer = new byte[App.IntConstants.Get(3952)];
 			int result = App.IntConstants.Get(3956);
 			App.ScsiState.TransferState = (uint)App.IntConstants.Get(3960);
 			byte firstByte = buffer[App.IntConstants.Get(3964)];
@@ -372,7 +372,7 @@ namespace TalraLor
 		/// </summary>
 		public unsafe int ReadSCSI_Data(byte[] readData, uint lun, uint address, uint blockSize)
 		{
-			byte[] buffer = App.ByteArrayFactory.Create(App.IntConstants.Get(4140));
+			byte[] buffer = new byte[App.IntConstants.Get(4140)];
 			buffer[App.IntConstants.Get(4144)] = (byte)App.IntConstants.Get(4148);
 			buffer[App.IntConstants.Get(4152)] = (byte)App.IntConstants.Get(4156);
 			byte[] cdb = buffer;
@@ -398,7 +398,7 @@ namespace TalraLor
 			// The data buffer and CDB are written into passThrough before it is marshaled, so
 			// these calls must stay ahead of the copy. Their return values are not checked.
 			int setResult = this.SetBufferData(readData, App.IntConstants.Get(4224), (int)lun);
-			int sendResult = this.SetBufferCDB(cdb, (int)App.ByteArrayLength.GetLength(cdb));
+			int sendResult = this.SetBufferCDB(cdb, cdb.Length);
 			uint inSize = (uint)Marshal.SizeOf(typeof(_scsi_io_._SCSI_PASS_THROUGH_DIRECT_MODIFIED_));
 			uint outSize = (uint)Marshal.SizeOf(typeof(_scsi_io_._SCSI_PASS_THROUGH_DIRECT_MODIFIED_));
 			IntPtr inBuffer = IntPtr.Zero;
@@ -435,7 +435,7 @@ namespace TalraLor
 		/// </summary>
 		public unsafe int WriteSCSI_Data(byte[] writeData, uint lun, uint address, uint blockSize)
 		{
-			byte[] buffer = App.ByteArrayFactory.Create(App.IntConstants.Get(4244));
+			byte[] buffer = new byte[App.IntConstants.Get(4244)];
 			buffer[App.IntConstants.Get(4248)] = (byte)App.IntConstants.Get(4252);
 			buffer[App.IntConstants.Get(4256)] = (byte)App.IntConstants.Get(4260);
 			byte[] cdb = buffer;
@@ -458,7 +458,7 @@ namespace TalraLor
 			cdb[App.IntConstants.Get(4308)] = (byte)((int)(blockAddress >> App.IntConstants.Get(4312)) & App.IntConstants.Get(4316));
 			cdb[App.IntConstants.Get(4320)] = (byte)((int)blockAddress & App.IntConstants.Get(4324));
 			int setResult = this.SetBufferData(writeData, App.IntConstants.Get(4328), (int)lun);
-			int sendResult = this.SetBufferCDB(cdb, (int)App.ByteArrayLength.GetLength(cdb));
+			int sendResult = this.SetBufferCDB(cdb, cdb.Length);
 			uint inSize = (uint)Marshal.SizeOf(typeof(_scsi_io_._SCSI_PASS_THROUGH_DIRECT_MODIFIED_));
 			uint outSize = (uint)Marshal.SizeOf(typeof(_scsi_io_._SCSI_PASS_THROUGH_DIRECT_MODIFIED_));
 			IntPtr inBuffer = IntPtr.Zero;

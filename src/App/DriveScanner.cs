@@ -33,11 +33,10 @@ namespace App
 		public int GetDriveNameCount()
 		{
 			byte[] array = new byte[IntConstants.Get(3340)];
-			int length = GetLogicalDriveStrings((uint)IntConstants.Get(3344), array);
+			GetLogicalDriveStrings((uint)IntConstants.Get(3344), array);
 			string text = Encoding.ASCII.GetString(array);
-			string value = text;
 			char[] separator = new char[IntConstants.Get(3348)];
-			ScsiState.DriveNames = value.Split(separator);
+			ScsiState.DriveNames = text.Split(separator);
 			ScsiState.DriveCount = (uint)IntConstants.Get(3352);
 			int num = IntConstants.Get(3356);
 			while (num < IntConstants.Get(3368))
@@ -64,11 +63,11 @@ namespace App
 		/// </summary>
 		public int ScanForDrive()
 		{
-			int openResult = this.ScsiIo.ConnectionListInit();
+			this.ScsiIo.ConnectionListInit();
 			ScsiState.WaitTimeout = (uint)IntConstants.Get(3380);
 			do
 			{
-				int driveNameCount = this.GetDriveNameCount();
+				this.GetDriveNameCount();
 				uint num = (uint)IntConstants.Get(3384);
 				while (num < ScsiState.DriveCount)
 				{
@@ -84,8 +83,8 @@ namespace App
 							// condition clears; there is no attempt limit here.
 							while (ScsiState.DeviceHandle == new IntPtr(IntConstants.Get(3396)))
 							{
-								DateTime dateTime = ComputeDeadline(IntConstants.Get(3392));
-								int retryResult = this.ScsiIo.Connect();
+								ComputeDeadline(IntConstants.Get(3392));
+								this.ScsiIo.Connect();
 							}
 							return IntConstants.Get(3400);
 						}
@@ -107,7 +106,7 @@ namespace App
 			// TransferState is set before and after the call so other code can tell a transfer is
 			// in progress.
 			ScsiState.TransferState = (uint)IntConstants.Get(3412);
-			int readResult = this.ScsiIo.ReadSCSI_Data(this.DataBuffer, target, address, length);
+			this.ScsiIo.ReadSCSI_Data(this.DataBuffer, target, address, length);
 			ScsiState.TransferState = (uint)IntConstants.Get(3416);
 			return this.DataBuffer;
 		}
@@ -153,31 +152,23 @@ namespace App
 				{
 					if ((int)chunkSize == IntConstants.Get(3460))
 					{
-						byte[] array = this.chunkBuffer0;
-						uint index = num;
-						num = index + (uint)IntConstants.Get(3464);
-						array[index] = source[num3];
+						this.chunkBuffer0[num] = source[num3];
+						num += (uint)IntConstants.Get(3464);
 					}
 					else if ((int)chunkSize == IntConstants.Get(3468))
 					{
-						byte[] array2 = this.chunkBuffer1;
-						uint index2 = num;
-						num = index2 + (uint)IntConstants.Get(3472);
-						array2[index2] = source[num3];
+						this.chunkBuffer1[num] = source[num3];
+						num += (uint)IntConstants.Get(3472);
 					}
 					else if ((int)chunkSize == IntConstants.Get(3476))
 					{
-						byte[] array3 = this.chunkBuffer2;
-						uint index3 = num;
-						num = index3 + (uint)IntConstants.Get(3480);
-						array3[index3] = source[num3];
+						this.chunkBuffer2[num] = source[num3];
+						num += (uint)IntConstants.Get(3480);
 					}
 					else
 					{
-						byte[] array4 = this.chunkBuffer3;
-						uint index4 = num;
-						num = index4 + (uint)IntConstants.Get(3484);
-						array4[index4] = source[num3];
+						this.chunkBuffer3[num] = source[num3];
+						num += (uint)IntConstants.Get(3484);
 					}
 					num3 += (uint)IntConstants.Get(3488);
 				}
@@ -186,19 +177,19 @@ namespace App
 				num = (uint)IntConstants.Get(3492);
 				if ((int)chunkSize == IntConstants.Get(3496))
 				{
-					int writeResult1 = this.ScsiIo.WriteSCSI_Data(this.chunkBuffer0, target, num2 + baseAddress, chunkSize);
+					this.ScsiIo.WriteSCSI_Data(this.chunkBuffer0, target, num2 + baseAddress, chunkSize);
 				}
 				else if ((int)chunkSize == IntConstants.Get(3500))
 				{
-					int writeResult2 = this.ScsiIo.WriteSCSI_Data(this.chunkBuffer1, target, num2 + baseAddress, chunkSize);
+					this.ScsiIo.WriteSCSI_Data(this.chunkBuffer1, target, num2 + baseAddress, chunkSize);
 				}
 				else if ((int)chunkSize == IntConstants.Get(3504))
 				{
-					int writeResult4 = this.ScsiIo.WriteSCSI_Data(this.chunkBuffer2, target, num2 + baseAddress, chunkSize);
+					this.ScsiIo.WriteSCSI_Data(this.chunkBuffer2, target, num2 + baseAddress, chunkSize);
 				}
 				else
 				{
-					int writeResult = this.ScsiIo.WriteSCSI_Data(this.chunkBuffer3, target, num2 + baseAddress, chunkSize);
+					this.ScsiIo.WriteSCSI_Data(this.chunkBuffer3, target, num2 + baseAddress, chunkSize);
 				}
 				num2 += chunkSize;
 			}
@@ -210,7 +201,7 @@ namespace App
 		/// chunk. Each chunk is written twice, once at a shifted address and once at its own, with
 		/// a wait after each write.
 		/// </summary>
-		public int CopyWithProgress(byte[] source, uint target, uint baseAddress, uint chunkSize, uint totalLength, System.Windows.Forms.ProgressBar progressBar, System.Windows.Forms.Label statusLabel)
+		public int CopyWithProgress(byte[] source, uint target, uint baseAddress, uint chunkSize, uint totalLength, ProgressBar progressBar, Label statusLabel)
 		{
 			uint num = (uint)IntConstants.Get(3512);
 			int result = IntConstants.Get(3516);
@@ -222,23 +213,19 @@ namespace App
 				// Progress is scaled from the current offset over totalLength, in 64 bits so that
 				// large offsets do not overflow before the division.
 				progressBar.Value = (int)((ulong)num2 * (uint)IntConstants.Get(3532) / totalLength);
-				System.Windows.Forms.Label label = statusLabel;
-				int progressValue = progressBar.Value;
-				label.Text = progressValue.ToString() + StringConstants.Get(1631);
+				statusLabel.Text = progressBar.Value.ToString() + StringConstants.Get(1631);
 				uint num3 = num2;
 				while (num3 < num2 + chunkSize)
 				{
-					byte[] array = this.chunkBuffer3;
-					uint index = num;
-					num = index + (uint)IntConstants.Get(3536);
-					array[index] = source[num3];
+					this.chunkBuffer3[num] = source[num3];
+					num += (uint)IntConstants.Get(3536);
 					num3 += (uint)IntConstants.Get(3540);
 				}
 				num = (uint)IntConstants.Get(3544);
-				int firstWriteResult = this.ScsiIo.WriteSCSI_Data(this.chunkBuffer3, target, num2 + baseAddress + (uint)IntConstants.Get(3548), chunkSize);
-				DateTime dateTime = ComputeDeadline(IntConstants.Get(3552));
-				int secondWriteResult = this.ScsiIo.WriteSCSI_Data(this.chunkBuffer3, target, num2 + baseAddress, chunkSize);
-				DateTime dateTime2 = ComputeDeadline(IntConstants.Get(3556));
+				this.ScsiIo.WriteSCSI_Data(this.chunkBuffer3, target, num2 + baseAddress + (uint)IntConstants.Get(3548), chunkSize);
+				ComputeDeadline(IntConstants.Get(3552));
+				this.ScsiIo.WriteSCSI_Data(this.chunkBuffer3, target, num2 + baseAddress, chunkSize);
+				ComputeDeadline(IntConstants.Get(3556));
 				num2 += chunkSize;
 			}
 			ScsiState.TransferState = (uint)IntConstants.Get(3560);

@@ -40,14 +40,12 @@ namespace App {
         /// </summary>
         public ScoreRecord(string line, int index)
         {
-            string text = line;
-            string[] fields;
             char[] separators = new char[IntConstants.Get(5096)];
 
             // The separator array is built one element at a time from configured values before
             // splitting.
             separators[IntConstants.Get(5100)] = (char)IntConstants.Get(5104);
-            fields = text.Split(separators);
+            string[] fields = line.Split(separators);
             try
             {
                 this.Name = fields[IntConstants.Get(5108)];

@@ -39,7 +39,7 @@ namespace TalraLor
             // item is ticked as selected_state holds it.
             for (int i = 0; i < this.db_country_info.country_total_count; i++)
             {
-                int num2 = this.checkedListBox_SelectMemberID.Items.Add(this.db_country_info.country_name[i], this.db_country_info.selected_state[i]);
+                this.checkedListBox_SelectMemberID.Items.Add(this.db_country_info.country_name[i], this.db_country_info.selected_state[i]);
             }
             // Every tick change, by mouse or keyboard, recounts the toggled item. ItemCheck comes
             // before the change, so the recount is posted to run after it. Wired after the initial
@@ -90,7 +90,7 @@ namespace TalraLor
             }
             catch (Exception exception)
             {
-                DialogResult result = Functions.displayError(exception.ToString());
+                Functions.displayError(exception.ToString());
             }
         }
 
@@ -114,8 +114,8 @@ namespace TalraLor
             string strMemberID = this.checkedListBox_SelectMemberID.SelectedItem.ToString();
             this.button_OK.Enabled = true;
             this.DBCount = 0;
-            // Pauses about 160 ms while still processing messages. The returned time is not used.
-            DateTime time = waitTime(160);
+            // Pauses about 160 ms while still processing messages.
+            waitTime(160);
             for (int i = 0; i < this.db_country_info.country_total_count; i++)
             {
                 // This is a substring match against the clicked item's text. Every group whose
@@ -179,7 +179,7 @@ namespace TalraLor
             {
                 this.button_OK.Enabled = true;
             }
-            DateTime time2 = waitTime(144);
+            waitTime(144);
             this.checkedListBox_SelectMemberID.Enabled = true;
         }
 

@@ -149,7 +149,7 @@ namespace TalraLor
 		/// </summary>
 		public int Connect()
 		{
-			IntPtr handle = this.Connect(App.ScsiState.RetryDelay);
+			this.Connect(App.ScsiState.RetryDelay);
 			return App.IntConstants.Get(3732);
 		}
 
@@ -215,11 +215,11 @@ namespace TalraLor
 			// Otherwise the error code is set and the handle is still stored and returned.
 			if (handle != new IntPtr(App.IntConstants.Get(3828)))
 			{
-				DateTime lockDeadline = App.DriveScanner.ComputeDeadline(App.IntConstants.Get(3832));
+				App.DriveScanner.ComputeDeadline(App.IntConstants.Get(3832));
 				// The volume has to be locked before it is dismounted.
 				if (!DeviceIoControl(handle, (uint)App.IntConstants.Get(3836), IntPtr.Zero, (uint)App.IntConstants.Get(3840), IntPtr.Zero, (uint)App.IntConstants.Get(3844), bytesReturnedPtr, IntPtr.Zero))
 				{
-					DateTime failDeadline = App.DriveScanner.ComputeDeadline(App.IntConstants.Get(3848));
+					App.DriveScanner.ComputeDeadline(App.IntConstants.Get(3848));
 					// The handle is stored before the cleanup call, so that call can reach it
 					// through ScsiState.
 					App.ScsiState.DeviceHandle = handle;
@@ -230,7 +230,7 @@ namespace TalraLor
 				// This ErrorCode value tells Disconnect that the lock was taken and must be
 				// undone.
 				App.ScsiState.ErrorCode = App.IntConstants.Get(3860);
-				DateTime dismountDeadline = App.DriveScanner.ComputeDeadline(App.IntConstants.Get(3864));
+				App.DriveScanner.ComputeDeadline(App.IntConstants.Get(3864));
 				// A failed dismount undoes the lock and closes the handle through ScsiState, then
 				// throws its error instead of returning a handle.
 				if (!DeviceIoControl(handle, (uint)App.IntConstants.Get(3868), IntPtr.Zero, (uint)App.IntConstants.Get(3872), IntPtr.Zero, (uint)App.IntConstants.Get(3876), bytesReturnedPtr, IntPtr.Zero))
@@ -261,13 +261,13 @@ namespace TalraLor
 			UIntPtr bytesReturnedPtr = new UIntPtr(&bytesReturned);
 			if (App.ScsiState.ErrorCode == App.IntConstants.Get(3884))
 			{
-				bool unlocked = DeviceIoControl(App.ScsiState.DeviceHandle, (uint)App.IntConstants.Get(3888), IntPtr.Zero, (uint)App.IntConstants.Get(3892), IntPtr.Zero, (uint)App.IntConstants.Get(3896), bytesReturnedPtr, IntPtr.Zero);
-				bool released = DeviceIoControl(App.ScsiState.DeviceHandle, (uint)App.IntConstants.Get(3900), IntPtr.Zero, (uint)App.IntConstants.Get(3904), IntPtr.Zero, (uint)App.IntConstants.Get(3908), bytesReturnedPtr, IntPtr.Zero);
+				DeviceIoControl(App.ScsiState.DeviceHandle, (uint)App.IntConstants.Get(3888), IntPtr.Zero, (uint)App.IntConstants.Get(3892), IntPtr.Zero, (uint)App.IntConstants.Get(3896), bytesReturnedPtr, IntPtr.Zero);
+				DeviceIoControl(App.ScsiState.DeviceHandle, (uint)App.IntConstants.Get(3900), IntPtr.Zero, (uint)App.IntConstants.Get(3904), IntPtr.Zero, (uint)App.IntConstants.Get(3908), bytesReturnedPtr, IntPtr.Zero);
 				App.ScsiState.ErrorCode = App.IntConstants.Get(3912);
 			}
 			if (App.ScsiState.DeviceHandle != new IntPtr(App.IntConstants.Get(3916)))
 			{
-				bool closed = CloseHandle(App.ScsiState.DeviceHandle);
+				CloseHandle(App.ScsiState.DeviceHandle);
 			}
 			App.ScsiState.DeviceHandle = new IntPtr(App.IntConstants.Get(3920));
 		}
@@ -306,9 +306,7 @@ namespace TalraLor
 			byte[] buffer = new byte[App.IntConstants.Get(3952)];
 			int result = App.IntConstants.Get(3956);
 			App.ScsiState.TransferState = (uint)App.IntConstants.Get(3960);
-			byte firstByte = buffer[App.IntConstants.Get(3964)];
-			byte secondByte = buffer[App.IntConstants.Get(3968)];
-			IntPtr handle = this.Connect(deviceNumber);
+			this.Connect(deviceNumber);
 			if (App.ScsiState.DeviceHandle != new IntPtr(App.IntConstants.Get(3972)))
 			{
 				if (this.InquirySCSI_Data(buffer) == App.IntConstants.Get(3976))
@@ -372,10 +370,9 @@ namespace TalraLor
 		/// </summary>
 		public unsafe int ReadSCSI_Data(byte[] readData, uint lun, uint address, uint blockSize)
 		{
-			byte[] buffer = new byte[App.IntConstants.Get(4140)];
-			buffer[App.IntConstants.Get(4144)] = (byte)App.IntConstants.Get(4148);
-			buffer[App.IntConstants.Get(4152)] = (byte)App.IntConstants.Get(4156);
-			byte[] cdb = buffer;
+			byte[] cdb = new byte[App.IntConstants.Get(4140)];
+			cdb[App.IntConstants.Get(4144)] = (byte)App.IntConstants.Get(4148);
+			cdb[App.IntConstants.Get(4152)] = (byte)App.IntConstants.Get(4156);
 			uint blockAddress;
 			if (lun == 0u || (int)lun == App.IntConstants.Get(4160) || (int)lun == App.IntConstants.Get(4164))
 			{
@@ -397,8 +394,8 @@ namespace TalraLor
 			cdb[App.IntConstants.Get(4216)] = (byte)((int)blockAddress & App.IntConstants.Get(4220));
 			// The data buffer and CDB are written into passThrough before it is marshaled, so
 			// these calls must stay ahead of the copy. Their return values are not checked.
-			int setResult = this.SetBufferData(readData, App.IntConstants.Get(4224), (int)lun);
-			int sendResult = this.SetBufferCDB(cdb, cdb.Length);
+			this.SetBufferData(readData, App.IntConstants.Get(4224), (int)lun);
+			this.SetBufferCDB(cdb, cdb.Length);
 			uint inSize = (uint)Marshal.SizeOf(typeof(_scsi_io_._SCSI_PASS_THROUGH_DIRECT_MODIFIED_));
 			uint outSize = (uint)Marshal.SizeOf(typeof(_scsi_io_._SCSI_PASS_THROUGH_DIRECT_MODIFIED_));
 			IntPtr inBuffer = IntPtr.Zero;
@@ -435,10 +432,9 @@ namespace TalraLor
 		/// </summary>
 		public unsafe int WriteSCSI_Data(byte[] writeData, uint lun, uint address, uint blockSize)
 		{
-			byte[] buffer = new byte[App.IntConstants.Get(4244)];
-			buffer[App.IntConstants.Get(4248)] = (byte)App.IntConstants.Get(4252);
-			buffer[App.IntConstants.Get(4256)] = (byte)App.IntConstants.Get(4260);
-			byte[] cdb = buffer;
+			byte[] cdb = new byte[App.IntConstants.Get(4244)];
+			cdb[App.IntConstants.Get(4248)] = (byte)App.IntConstants.Get(4252);
+			cdb[App.IntConstants.Get(4256)] = (byte)App.IntConstants.Get(4260);
 			uint blockAddress;
 			if (lun == 0u || (int)lun == App.IntConstants.Get(4264) || (int)lun == App.IntConstants.Get(4268))
 			{
@@ -457,8 +453,8 @@ namespace TalraLor
 			cdb[App.IntConstants.Get(4296)] = (byte)((int)(blockAddress >> App.IntConstants.Get(4300)) & App.IntConstants.Get(4304));
 			cdb[App.IntConstants.Get(4308)] = (byte)((int)(blockAddress >> App.IntConstants.Get(4312)) & App.IntConstants.Get(4316));
 			cdb[App.IntConstants.Get(4320)] = (byte)((int)blockAddress & App.IntConstants.Get(4324));
-			int setResult = this.SetBufferData(writeData, App.IntConstants.Get(4328), (int)lun);
-			int sendResult = this.SetBufferCDB(cdb, cdb.Length);
+			this.SetBufferData(writeData, App.IntConstants.Get(4328), (int)lun);
+			this.SetBufferCDB(cdb, cdb.Length);
 			uint inSize = (uint)Marshal.SizeOf(typeof(_scsi_io_._SCSI_PASS_THROUGH_DIRECT_MODIFIED_));
 			uint outSize = (uint)Marshal.SizeOf(typeof(_scsi_io_._SCSI_PASS_THROUGH_DIRECT_MODIFIED_));
 			IntPtr inBuffer = IntPtr.Zero;

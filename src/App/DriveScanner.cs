@@ -32,22 +32,22 @@ namespace App
 		/// </summary>
 		public int GetDriveNameCount()
 		{
-			byte[] array = new byte[IntConstants.Get(3340)];
-			GetLogicalDriveStrings((uint)IntConstants.Get(3344), array);
-			string text = Encoding.ASCII.GetString(array);
+			byte[] buffer = new byte[IntConstants.Get(3340)];
+			GetLogicalDriveStrings((uint)IntConstants.Get(3344), buffer);
+			string text = Encoding.ASCII.GetString(buffer);
 			char[] separator = new char[IntConstants.Get(3348)];
 			ScsiState.DriveNames = text.Split(separator);
 			ScsiState.DriveCount = (uint)IntConstants.Get(3352);
-			int num = IntConstants.Get(3356);
-			while (num < IntConstants.Get(3368))
+			int index = IntConstants.Get(3356);
+			while (index < IntConstants.Get(3368))
 			{
 				// An empty name ends the list, so names after a gap are never counted.
-				if (ScsiState.DriveNames[num] == "")
+				if (ScsiState.DriveNames[index] == "")
 				{
 					break;
 				}
 				ScsiState.DriveCount += (uint)IntConstants.Get(3360);
-				num += IntConstants.Get(3364);
+				index += IntConstants.Get(3364);
 			}
 			return (int)ScsiState.DriveCount;
 		}
@@ -68,16 +68,16 @@ namespace App
 			do
 			{
 				this.GetDriveNameCount();
-				uint num = (uint)IntConstants.Get(3384);
-				while (num < ScsiState.DriveCount)
+				uint deviceNumber = (uint)IntConstants.Get(3384);
+				while (deviceNumber < ScsiState.DriveCount)
 				{
-					if (this.ScsiIo.PreConnectionCheck(num) < IntConstants.Get(3388))
+					if (this.ScsiIo.PreConnectionCheck(deviceNumber) < IntConstants.Get(3388))
 					{
-						if (this.ScsiIo.ConnectionCheck(num) != 0)
+						if (this.ScsiIo.ConnectionCheck(deviceNumber) != 0)
 						{
 							// The matching index is stored globally before the device is selected,
 							// so later transfers address this drive.
-							ScsiState.DeviceIndex = num;
+							ScsiState.DeviceIndex = deviceNumber;
 							this.ScsiIo.SetConnectionDevice(ScsiState.DeviceIndex);
 							// Polls the device handle, pausing between attempts, until the
 							// condition clears; there is no attempt limit here.
@@ -89,7 +89,7 @@ namespace App
 							return IntConstants.Get(3400);
 						}
 					}
-					num += (uint)IntConstants.Get(3404);
+					deviceNumber += (uint)IntConstants.Get(3404);
 				}
 			}
 			while (ScsiState.WaitTimeout != 0u);
@@ -116,13 +116,13 @@ namespace App
 		/// </summary>
 		public static DateTime ComputeDeadline(int delay)
 		{
-			DateTime dateTime = DateTime.Now;
+			DateTime now = DateTime.Now;
 			TimeSpan ts = new TimeSpan(IntConstants.Get(3420), IntConstants.Get(3424), IntConstants.Get(3428), IntConstants.Get(3432), delay);
-			DateTime dateTime2 = dateTime.Add(ts);
-			while (dateTime2 > dateTime)
+			DateTime end = now.Add(ts);
+			while (end > now)
 			{
 				Application.DoEvents();
-				dateTime = DateTime.Now;
+				now = DateTime.Now;
 			}
 			return DateTime.Now;
 		}
@@ -141,57 +141,57 @@ namespace App
 		/// </summary>
 		public int DeinterleaveBuffers(byte[] source, uint target, uint baseAddress, uint chunkSize, uint totalLength)
 		{
-			uint num = (uint)IntConstants.Get(3444);
+			uint fillIndex = (uint)IntConstants.Get(3444);
 			int result = IntConstants.Get(3448);
 			ScsiState.TransferState = (uint)IntConstants.Get(3452);
-			uint num2 = (uint)IntConstants.Get(3456);
-			while (num2 < totalLength)
+			uint offset = (uint)IntConstants.Get(3456);
+			while (offset < totalLength)
 			{
-				uint num3 = num2;
-				while (num3 < num2 + chunkSize)
+				uint sourceIndex = offset;
+				while (sourceIndex < offset + chunkSize)
 				{
 					if ((int)chunkSize == IntConstants.Get(3460))
 					{
-						this.chunkBuffer0[num] = source[num3];
-						num += (uint)IntConstants.Get(3464);
+						this.chunkBuffer0[fillIndex] = source[sourceIndex];
+						fillIndex += (uint)IntConstants.Get(3464);
 					}
 					else if ((int)chunkSize == IntConstants.Get(3468))
 					{
-						this.chunkBuffer1[num] = source[num3];
-						num += (uint)IntConstants.Get(3472);
+						this.chunkBuffer1[fillIndex] = source[sourceIndex];
+						fillIndex += (uint)IntConstants.Get(3472);
 					}
 					else if ((int)chunkSize == IntConstants.Get(3476))
 					{
-						this.chunkBuffer2[num] = source[num3];
-						num += (uint)IntConstants.Get(3480);
+						this.chunkBuffer2[fillIndex] = source[sourceIndex];
+						fillIndex += (uint)IntConstants.Get(3480);
 					}
 					else
 					{
-						this.chunkBuffer3[num] = source[num3];
-						num += (uint)IntConstants.Get(3484);
+						this.chunkBuffer3[fillIndex] = source[sourceIndex];
+						fillIndex += (uint)IntConstants.Get(3484);
 					}
-					num3 += (uint)IntConstants.Get(3488);
+					sourceIndex += (uint)IntConstants.Get(3488);
 				}
 				// The fill index restarts for every chunk so each write sends the buffer from its
 				// start.
-				num = (uint)IntConstants.Get(3492);
+				fillIndex = (uint)IntConstants.Get(3492);
 				if ((int)chunkSize == IntConstants.Get(3496))
 				{
-					this.ScsiIo.WriteSCSI_Data(this.chunkBuffer0, target, num2 + baseAddress, chunkSize);
+					this.ScsiIo.WriteSCSI_Data(this.chunkBuffer0, target, offset + baseAddress, chunkSize);
 				}
 				else if ((int)chunkSize == IntConstants.Get(3500))
 				{
-					this.ScsiIo.WriteSCSI_Data(this.chunkBuffer1, target, num2 + baseAddress, chunkSize);
+					this.ScsiIo.WriteSCSI_Data(this.chunkBuffer1, target, offset + baseAddress, chunkSize);
 				}
 				else if ((int)chunkSize == IntConstants.Get(3504))
 				{
-					this.ScsiIo.WriteSCSI_Data(this.chunkBuffer2, target, num2 + baseAddress, chunkSize);
+					this.ScsiIo.WriteSCSI_Data(this.chunkBuffer2, target, offset + baseAddress, chunkSize);
 				}
 				else
 				{
-					this.ScsiIo.WriteSCSI_Data(this.chunkBuffer3, target, num2 + baseAddress, chunkSize);
+					this.ScsiIo.WriteSCSI_Data(this.chunkBuffer3, target, offset + baseAddress, chunkSize);
 				}
-				num2 += chunkSize;
+				offset += chunkSize;
 			}
 			ScsiState.TransferState = (uint)IntConstants.Get(3508);
 			return result;
@@ -203,30 +203,30 @@ namespace App
 		/// </summary>
 		public int CopyWithProgress(byte[] source, uint target, uint baseAddress, uint chunkSize, uint totalLength, ProgressBar progressBar, Label statusLabel)
 		{
-			uint num = (uint)IntConstants.Get(3512);
+			uint fillIndex = (uint)IntConstants.Get(3512);
 			int result = IntConstants.Get(3516);
 			ScsiState.TransferState = (uint)IntConstants.Get(3520);
 			progressBar.Value = IntConstants.Get(3524);
-			uint num2 = (uint)IntConstants.Get(3528);
-			while (num2 < totalLength)
+			uint offset = (uint)IntConstants.Get(3528);
+			while (offset < totalLength)
 			{
 				// Progress is scaled from the current offset over totalLength, in 64 bits so that
 				// large offsets do not overflow before the division.
-				progressBar.Value = (int)((ulong)num2 * (uint)IntConstants.Get(3532) / totalLength);
+				progressBar.Value = (int)((ulong)offset * (uint)IntConstants.Get(3532) / totalLength);
 				statusLabel.Text = progressBar.Value.ToString() + StringConstants.Get(1631);
-				uint num3 = num2;
-				while (num3 < num2 + chunkSize)
+				uint sourceIndex = offset;
+				while (sourceIndex < offset + chunkSize)
 				{
-					this.chunkBuffer3[num] = source[num3];
-					num += (uint)IntConstants.Get(3536);
-					num3 += (uint)IntConstants.Get(3540);
+					this.chunkBuffer3[fillIndex] = source[sourceIndex];
+					fillIndex += (uint)IntConstants.Get(3536);
+					sourceIndex += (uint)IntConstants.Get(3540);
 				}
-				num = (uint)IntConstants.Get(3544);
-				this.ScsiIo.WriteSCSI_Data(this.chunkBuffer3, target, num2 + baseAddress + (uint)IntConstants.Get(3548), chunkSize);
+				fillIndex = (uint)IntConstants.Get(3544);
+				this.ScsiIo.WriteSCSI_Data(this.chunkBuffer3, target, offset + baseAddress + (uint)IntConstants.Get(3548), chunkSize);
 				ComputeDeadline(IntConstants.Get(3552));
-				this.ScsiIo.WriteSCSI_Data(this.chunkBuffer3, target, num2 + baseAddress, chunkSize);
+				this.ScsiIo.WriteSCSI_Data(this.chunkBuffer3, target, offset + baseAddress, chunkSize);
 				ComputeDeadline(IntConstants.Get(3556));
-				num2 += chunkSize;
+				offset += chunkSize;
 			}
 			ScsiState.TransferState = (uint)IntConstants.Get(3560);
 			return result;

@@ -17,8 +17,8 @@ namespace Tests
             new Random(1).NextBytes(source);
             Assert.NotEqual(new IntPtr(-1), Device.Open("E:"));
 
-            scanner.DeinterleaveBuffers(source, 0, 0x1000, 512, 1024);
-            scanner.SendScsiCommand(Device.Bytes(7, 512), 0, 0x3000, 512);
+            scanner.WriteInChunks(source, 0, 0x1000, 512, 1024);
+            scanner.WriteScsiData(Device.Bytes(7, 512), 0, 0x3000, 512);
 
             Assert.Equal(source, device.Read(0x1000, 1024));
             byte[] read = scanner.ReadScsiData(0x20, 0, 0x1200, 512);
@@ -80,7 +80,7 @@ namespace Tests
             Assert.Equal(0, io.PreConnectionCheck(3));
             io.SetConnectionDevice(5);
             Assert.Equal(-1, io.PreConnectionCheck(5));
-            Assert.Equal(5u, ScsiState.RetryDelay);
+            Assert.Equal(5u, ScsiState.ConnectionDevice);
         }
 
         [Fact]
@@ -110,9 +110,9 @@ namespace Tests
             new Device("disk");
             DriveScanner scanner = new DriveScanner();
             IntPtr handle = Device.Open("E:");
-            ScsiState.ErrorCode = 1;
+            ScsiState.LockState = 1;
             scanner.ResetScsiDevice();
-            Assert.Equal(0, ScsiState.ErrorCode);
+            Assert.Equal(0, ScsiState.LockState);
             Assert.Equal(new IntPtr(-1), ScsiState.DeviceHandle);
             Assert.False(_scsi_io_.CloseHandle(handle));
         }

@@ -83,7 +83,7 @@ namespace App
 							// condition clears; there is no attempt limit here.
 							while (ScsiState.DeviceHandle == new IntPtr(IntConstants.Get(3396)))
 							{
-								ComputeDeadline(IntConstants.Get(3392));
+								WaitTime(IntConstants.Get(3392));
 								this.ScsiIo.Connect();
 							}
 							return IntConstants.Get(3400);
@@ -114,7 +114,7 @@ namespace App
 		/// Busy-waits, calling Application.DoEvents each pass, until the clock passes now plus the
 		/// given delay, and returns the time at exit.
 		/// </summary>
-		public static DateTime ComputeDeadline(int delay)
+		public static DateTime WaitTime(int delay)
 		{
 			DateTime now = DateTime.Now;
 			TimeSpan ts = new TimeSpan(IntConstants.Get(3420), IntConstants.Get(3424), IntConstants.Get(3428), IntConstants.Get(3432), delay);
@@ -126,7 +126,7 @@ namespace App
 			}
 			return DateTime.Now;
 		}
-		public int SendScsiCommand(byte[] data, uint target, uint address, uint length)
+		public int WriteScsiData(byte[] data, uint target, uint address, uint length)
 		{
 			ScsiState.TransferState = (uint)IntConstants.Get(3436);
 			int result = this.ScsiIo.WriteSCSI_Data(data, target, address, length);
@@ -139,7 +139,7 @@ namespace App
 		/// since the last slice reads a whole chunk from source. Only the result initialised at the
 		/// start is returned; write results are ignored.
 		/// </summary>
-		public int DeinterleaveBuffers(byte[] source, uint target, uint baseAddress, uint chunkSize, uint totalLength)
+		public int WriteInChunks(byte[] source, uint target, uint baseAddress, uint chunkSize, uint totalLength)
 		{
 			uint fillIndex = (uint)IntConstants.Get(3444);
 			int result = IntConstants.Get(3448);
@@ -223,9 +223,9 @@ namespace App
 				}
 				fillIndex = (uint)IntConstants.Get(3544);
 				this.ScsiIo.WriteSCSI_Data(this.chunkBuffer3, target, offset + baseAddress + (uint)IntConstants.Get(3548), chunkSize);
-				ComputeDeadline(IntConstants.Get(3552));
+				WaitTime(IntConstants.Get(3552));
 				this.ScsiIo.WriteSCSI_Data(this.chunkBuffer3, target, offset + baseAddress, chunkSize);
-				ComputeDeadline(IntConstants.Get(3556));
+				WaitTime(IntConstants.Get(3556));
 				offset += chunkSize;
 			}
 			ScsiState.TransferState = (uint)IntConstants.Get(3560);

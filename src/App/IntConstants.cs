@@ -17,9 +17,9 @@ namespace App
 			{ 3372, 0 }, { 3376, 0 },
 			// ScanForDrive: one pass, a drive not yet listed, 1000 ms between reconnects while the handle is invalid.
 			{ 3380, 0 }, { 3384, 0 }, { 3388, 0 }, { 3392, 1000 }, { 3396, -1 }, { 3400, 1 }, { 3404, 1 }, { 3408, 0 },
-			// ReadScsiData, ComputeDeadline, SendScsiCommand.
+			// ReadScsiData, WaitTime, WriteScsiData.
 			{ 3412, 1 }, { 3416, 0 }, { 3420, 0 }, { 3424, 0 }, { 3428, 0 }, { 3432, 0 }, { 3436, 1 }, { 3440, 0 },
-			// DeinterleaveBuffers: chunks of 512, 1024 and 2048 bytes have buffers of their own.
+			// WriteInChunks: chunks of 512, 1024 and 2048 bytes have buffers of their own.
 			{ 3444, 0 }, { 3448, 0 }, { 3452, 1 }, { 3456, 0 }, { 3460, 512 }, { 3464, 1 }, { 3468, 1024 }, { 3472, 1 },
 			{ 3476, 2048 }, { 3480, 1 }, { 3484, 1 }, { 3488, 1 }, { 3492, 0 }, { 3496, 512 }, { 3500, 1024 }, { 3504, 2048 },
 			{ 3508, 0 },
@@ -29,7 +29,7 @@ namespace App
 			// DriveScanner buffers: data, chunkBuffer0 to chunkBuffer8.
 			{ 3660, 4096 }, { 3664, 512 }, { 3668, 1024 }, { 3672, 2048 }, { 3676, 4096 }, { 3680, 4096 }, { 3684, 4096 },
 			{ 3688, 4096 }, { 3692, 4096 }, { 3696, 4096 },
-			// ScsiState: CrcTable, ReverseCrcTable, ScratchBuffer.
+			// ScsiState: ConnectionList, DeviceStatus, ScratchBuffer.
 			{ 3700, 256 }, { 3704, 256 }, { 3708, 512 },
 			// _scsi_io_.SetConnectionDevice: a one-slot connection list whose free slot holds -1.
 			{ 3712, 0 }, { 3716, 0 }, { 3720, -1 }, { 3724, 1 }, { 3728, 1 },
@@ -39,7 +39,7 @@ namespace App
 			{ 3796, 1 }, { 3800, -1 },
 			// CreateFile: GENERIC_READ | GENERIC_WRITE, FILE_SHARE_READ | FILE_SHARE_WRITE, OPEN_EXISTING.
 			{ 3804, unchecked((int)0xC0000000) }, { 3808, 3 }, { 3812, 0 }, { 3816, 3 }, { 3820, 0 }, { 3824, 0 }, { 3828, -1 },
-			// FSCTL_LOCK_VOLUME, then FSCTL_DISMOUNT_VOLUME; ErrorCode 1 means the lock is held.
+			// FSCTL_LOCK_VOLUME, then FSCTL_DISMOUNT_VOLUME; LockState 1 means the lock is held.
 			{ 3832, 100 }, { 3836, 0x90018 }, { 3840, 0 }, { 3844, 0 }, { 3848, 100 }, { 3852, 0 }, { 3856, -1 }, { 3860, 1 },
 			{ 3864, 100 }, { 3868, 0x90020 }, { 3872, 0 }, { 3876, 0 }, { 3880, 0 },
 			// Disconnect: FSCTL_UNLOCK_VOLUME, IOCTL_STORAGE_RELEASE, CloseHandle.

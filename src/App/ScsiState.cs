@@ -22,17 +22,17 @@ namespace App
 		public static string[] DriveNames;
 		public static uint DriveCount;
 		public static uint DeviceIndex;
-		public static int ErrorCode;
+		public static int LockState;
 		public static IntPtr DeviceHandle;
-		public static uint RetryDelay;
+		public static uint ConnectionDevice;
 		public static uint WaitTimeout;
 		public static uint TransferState;
 		/// <summary>
 		/// Both tables are allocated at start-up with sizes from IntConstants and are filled
 		/// elsewhere before use.
 		/// </summary>
-		public static uint[] CrcTable = new uint[IntConstants.Get(3700)];
-		public static uint[] ReverseCrcTable = new uint[IntConstants.Get(3704)];
+		public static uint[] ConnectionList = new uint[IntConstants.Get(3700)];
+		public static uint[] DeviceStatus = new uint[IntConstants.Get(3704)];
 		/// <summary>
 		/// Shared lock object for code that touches these fields across threads.
 		/// </summary>

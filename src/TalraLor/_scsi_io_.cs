@@ -110,34 +110,34 @@ namespace TalraLor
 
 		/// <summary>
 		/// These values go into the shared App.ScsiState, not into this instance. Creating another
-		/// _scsi_io_ therefore resets WaitTimeout, TransferState and four ReverseCrcTable entries
+		/// _scsi_io_ therefore resets WaitTimeout, TransferState and four DeviceStatus entries
 		/// for every user.
 		/// </summary>
 		public _scsi_io_()
 		{
-			App.ScsiState.ReverseCrcTable[App.IntConstants.Get(4348)] = (uint)App.IntConstants.Get(4352);
-			App.ScsiState.ReverseCrcTable[App.IntConstants.Get(4356)] = (uint)App.IntConstants.Get(4360);
-			App.ScsiState.ReverseCrcTable[App.IntConstants.Get(4364)] = (uint)App.IntConstants.Get(4368);
-			App.ScsiState.ReverseCrcTable[App.IntConstants.Get(4372)] = (uint)App.IntConstants.Get(4376);
+			App.ScsiState.DeviceStatus[App.IntConstants.Get(4348)] = (uint)App.IntConstants.Get(4352);
+			App.ScsiState.DeviceStatus[App.IntConstants.Get(4356)] = (uint)App.IntConstants.Get(4360);
+			App.ScsiState.DeviceStatus[App.IntConstants.Get(4364)] = (uint)App.IntConstants.Get(4368);
+			App.ScsiState.DeviceStatus[App.IntConstants.Get(4372)] = (uint)App.IntConstants.Get(4376);
 			App.ScsiState.WaitTimeout = (uint)App.IntConstants.Get(4380);
 			App.ScsiState.TransferState = (uint)App.IntConstants.Get(4384);
 		}
 
 		/// <summary>
-		/// The device number is always stored in ScsiState.RetryDelay. It is added to CrcTable only
-		/// when the check passes, and then only in the first slot holding the marker value. If no
-		/// slot holds the marker, the number is not recorded.
+		/// The device number is always stored in ScsiState.ConnectionDevice. It is added to
+		/// ConnectionList only when the check passes, and then only in the first slot holding the
+		/// marker value. If no slot holds the marker, the number is not recorded.
 		/// </summary>
 		public void SetConnectionDevice(uint deviceNumber)
 		{
-			App.ScsiState.RetryDelay = deviceNumber;
-			if (this.PreConnectionCheck(App.ScsiState.RetryDelay) < App.IntConstants.Get(3712))
+			App.ScsiState.ConnectionDevice = deviceNumber;
+			if (this.PreConnectionCheck(App.ScsiState.ConnectionDevice) < App.IntConstants.Get(3712))
 			{
 				for (int i = App.IntConstants.Get(3716); i < App.IntConstants.Get(3728); i += App.IntConstants.Get(3724))
 				{
-					if ((int)App.ScsiState.CrcTable[i] == App.IntConstants.Get(3720))
+					if ((int)App.ScsiState.ConnectionList[i] == App.IntConstants.Get(3720))
 					{
-						App.ScsiState.CrcTable[i] = App.ScsiState.RetryDelay;
+						App.ScsiState.ConnectionList[i] = App.ScsiState.ConnectionDevice;
 						break;
 					}
 				}
@@ -149,7 +149,7 @@ namespace TalraLor
 		/// </summary>
 		public int Connect()
 		{
-			this.Connect(App.ScsiState.RetryDelay);
+			this.Connect(App.ScsiState.ConnectionDevice);
 			return App.IntConstants.Get(3732);
 		}
 
@@ -215,22 +215,22 @@ namespace TalraLor
 			// Otherwise the error code is set and the handle is still stored and returned.
 			if (handle != new IntPtr(App.IntConstants.Get(3828)))
 			{
-				App.DriveScanner.ComputeDeadline(App.IntConstants.Get(3832));
+				App.DriveScanner.WaitTime(App.IntConstants.Get(3832));
 				// The volume has to be locked before it is dismounted.
 				if (!DeviceIoControl(handle, (uint)App.IntConstants.Get(3836), IntPtr.Zero, (uint)App.IntConstants.Get(3840), IntPtr.Zero, (uint)App.IntConstants.Get(3844), bytesReturnedPtr, IntPtr.Zero))
 				{
-					App.DriveScanner.ComputeDeadline(App.IntConstants.Get(3848));
+					App.DriveScanner.WaitTime(App.IntConstants.Get(3848));
 					// The handle is stored before the cleanup call, so that call can reach it
 					// through ScsiState.
 					App.ScsiState.DeviceHandle = handle;
-					App.ScsiState.ErrorCode = App.IntConstants.Get(3852);
+					App.ScsiState.LockState = App.IntConstants.Get(3852);
 					this.Disconnect();
 					return new IntPtr(App.IntConstants.Get(3856));
 				}
-				// This ErrorCode value tells Disconnect that the lock was taken and must be
+				// This LockState value tells Disconnect that the lock was taken and must be
 				// undone.
-				App.ScsiState.ErrorCode = App.IntConstants.Get(3860);
-				App.DriveScanner.ComputeDeadline(App.IntConstants.Get(3864));
+				App.ScsiState.LockState = App.IntConstants.Get(3860);
+				App.DriveScanner.WaitTime(App.IntConstants.Get(3864));
 				// A failed dismount undoes the lock and closes the handle through ScsiState, then
 				// throws its error instead of returning a handle.
 				if (!DeviceIoControl(handle, (uint)App.IntConstants.Get(3868), IntPtr.Zero, (uint)App.IntConstants.Get(3872), IntPtr.Zero, (uint)App.IntConstants.Get(3876), bytesReturnedPtr, IntPtr.Zero))
@@ -243,7 +243,7 @@ namespace TalraLor
 			}
 			else
 			{
-				App.ScsiState.ErrorCode = App.IntConstants.Get(3880);
+				App.ScsiState.LockState = App.IntConstants.Get(3880);
 				this.Disconnect();
 			}
 			App.ScsiState.DeviceHandle = handle;
@@ -251,19 +251,19 @@ namespace TalraLor
 		}
 
 		/// <summary>
-		/// The two undo calls are made only when ErrorCode shows a lock is held, and their results
-		/// are ignored. ErrorCode and DeviceHandle are both reset afterwards, so calling this again
+		/// The two undo calls are made only when LockState shows a lock is held, and their results
+		/// are ignored. LockState and DeviceHandle are both reset afterwards, so calling this again
 		/// does not repeat the undo or close the handle twice.
 		/// </summary>
 		public unsafe void Disconnect()
 		{
 			uint bytesReturned;
 			UIntPtr bytesReturnedPtr = new UIntPtr(&bytesReturned);
-			if (App.ScsiState.ErrorCode == App.IntConstants.Get(3884))
+			if (App.ScsiState.LockState == App.IntConstants.Get(3884))
 			{
 				DeviceIoControl(App.ScsiState.DeviceHandle, (uint)App.IntConstants.Get(3888), IntPtr.Zero, (uint)App.IntConstants.Get(3892), IntPtr.Zero, (uint)App.IntConstants.Get(3896), bytesReturnedPtr, IntPtr.Zero);
 				DeviceIoControl(App.ScsiState.DeviceHandle, (uint)App.IntConstants.Get(3900), IntPtr.Zero, (uint)App.IntConstants.Get(3904), IntPtr.Zero, (uint)App.IntConstants.Get(3908), bytesReturnedPtr, IntPtr.Zero);
-				App.ScsiState.ErrorCode = App.IntConstants.Get(3912);
+				App.ScsiState.LockState = App.IntConstants.Get(3912);
 			}
 			if (App.ScsiState.DeviceHandle != new IntPtr(App.IntConstants.Get(3916)))
 			{
@@ -273,14 +273,14 @@ namespace TalraLor
 		}
 
 		/// <summary>
-		/// Returns the index of the first CrcTable slot that holds deviceNumber, or the fallback
+		/// Returns the index of the first ConnectionList slot that holds deviceNumber, or the fallback
 		/// constant when no slot does. When a number appears twice, the lower index is returned.
 		/// </summary>
 		public int PreConnectionCheck(uint deviceNumber)
 		{
 			for (int i = App.IntConstants.Get(3924); i < App.IntConstants.Get(3932); i += App.IntConstants.Get(3928))
 			{
-				if (App.ScsiState.CrcTable[i] == deviceNumber)
+				if (App.ScsiState.ConnectionList[i] == deviceNumber)
 				{
 					return i;
 				}
@@ -289,11 +289,11 @@ namespace TalraLor
 		}
 
 		/// <summary>
-		/// Only one slot is written here. Every other CrcTable entry keeps its previous value.
+		/// Only one slot is written here. Every other ConnectionList entry keeps its previous value.
 		/// </summary>
 		public int ConnectionListInit()
 		{
-			App.ScsiState.CrcTable[App.IntConstants.Get(3940)] = (uint)App.IntConstants.Get(3944);
+			App.ScsiState.ConnectionList[App.IntConstants.Get(3940)] = (uint)App.IntConstants.Get(3944);
 			return App.IntConstants.Get(3948);
 		}
 
@@ -317,15 +317,15 @@ namespace TalraLor
 					{
 						result = App.IntConstants.Get(3988);
 						App.ScsiState.LastStatus = (uint)App.IntConstants.Get(3992);
-						App.ScsiState.ReverseCrcTable[App.IntConstants.Get(3996)] = (uint)App.IntConstants.Get(4000);
-						App.ScsiState.ReverseCrcTable[App.IntConstants.Get(4004)] = (uint)App.IntConstants.Get(4008);
+						App.ScsiState.DeviceStatus[App.IntConstants.Get(3996)] = (uint)App.IntConstants.Get(4000);
+						App.ScsiState.DeviceStatus[App.IntConstants.Get(4004)] = (uint)App.IntConstants.Get(4008);
 					}
 					if (this.memcmp(buffer, App.IntConstants.Get(4012), Encoding.ASCII.GetBytes(App.StringConstants.Get(1701)), App.IntConstants.Get(4016), Encoding.ASCII.GetByteCount(App.StringConstants.Get(1701))) == 0)
 					{
 						result = App.IntConstants.Get(4020);
 						App.ScsiState.LastStatus = (uint)App.IntConstants.Get(4024);
-						App.ScsiState.ReverseCrcTable[App.IntConstants.Get(4028)] = (uint)App.IntConstants.Get(4032);
-						App.ScsiState.ReverseCrcTable[App.IntConstants.Get(4036)] = (uint)App.IntConstants.Get(4040);
+						App.ScsiState.DeviceStatus[App.IntConstants.Get(4028)] = (uint)App.IntConstants.Get(4032);
+						App.ScsiState.DeviceStatus[App.IntConstants.Get(4036)] = (uint)App.IntConstants.Get(4040);
 					}
 				}
 				this.Disconnect();

@@ -1,6 +1,3 @@
-using System;
-using System.IO.Ports;
-using Microsoft.Win32;
 namespace App{
 /// <summary>
 /// Plain mutable holder of six public fields with no validation.

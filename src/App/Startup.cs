@@ -1,8 +1,5 @@
 using System;
 using System.Windows.Forms;
-using System.IO.Ports;
-using System.Net.Mail;
-using System.Security.Cryptography;
 
 namespace App
 {

@@ -273,8 +273,9 @@ namespace TalraLor
 		}
 
 		/// <summary>
-		/// Returns the index of the first ConnectionList slot that holds deviceNumber, or the fallback
-		/// constant when no slot does. When a number appears twice, the lower index is returned.
+		/// Returns the index of the first ConnectionList slot that holds deviceNumber, or the
+		/// fallback constant when no slot does. When a number appears twice, the lower index is
+		/// returned.
 		/// </summary>
 		public int PreConnectionCheck(uint deviceNumber)
 		{
@@ -289,7 +290,8 @@ namespace TalraLor
 		}
 
 		/// <summary>
-		/// Only one slot is written here. Every other ConnectionList entry keeps its previous value.
+		/// Only one slot is written here. Every other ConnectionList entry keeps its previous
+		/// value.
 		/// </summary>
 		public int ConnectionListInit()
 		{
